@@ -1,0 +1,100 @@
+using Quanotra.Messaging;
+using System;
+using System.ServiceModel;
+using System.ServiceModel.Channels;
+using System.Net;
+
+namespace Quanotra.Messaging
+{
+	/// <summary>
+	/// Opens a new channel for every call and closes it afterwards. Binding, Address and
+	/// ClientCredential are read only once, on the first call.
+	/// </summary>
+	public class GenericClient<T>
+	{
+		protected GenericClient()
+		{
+			
+		}
+
+		private void Initialize()
+		{
+			if (this.factory == null)
+			{
+				var endpointAddress = new EndpointAddress (this.Address);
+				var binding = this.Binding;
+
+				this.factory = new ChannelFactory<T> (binding, endpointAddress);
+				
+				if (this.ClientCredential != null)
+				{
+					// Windows credentials are set on the factory, so every channel it creates uses
+					// them.
+					this.factory.Credentials.Windows.ClientCredential = this.ClientCredential;
+				}
+			}
+		}
+
+		public Binding Binding
+		{
+			get;
+			set;
+		}
+
+		public Uri Address
+		{
+			get;
+			set;
+		}
+
+		public NetworkCredential ClientCredential
+		{
+			get;
+			set;
+		}
+
+		/// <summary>
+		/// Executes the specified action.
+		/// </summary>
+		/// <param name="action">The action.</param>
+		protected void Execute(Action<T> action)
+		{
+			var service = this.GetService ();
+
+			try
+			{
+				action (service);
+			}
+			finally
+			{
+				// Close runs even when the action throws. If Close also fails, that exception
+				// replaces the original one.
+				this.CloseService (service);
+			}
+		}
+
+
+		private T GetService()
+		{
+			this.Initialize ();
+
+			var service = this.factory.CreateChannel ();
+			var channel = service as IChannel;
+
+			// The cast assumes the channels WCF creates for T implement IChannel.
+			channel.Open ();
+
+			return service;
+		}
+
+
+		private void CloseService(T service)
+		{
+			var channel = service as IChannel;
+			channel.Close ();
+		}
+
+
+		private ChannelFactory<T>	factory;
+	}
+}

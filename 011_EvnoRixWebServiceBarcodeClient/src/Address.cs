@@ -1,0 +1,28 @@
+namespace EvnoRix.WebServiceBarcode.Client
+{
+    /// <summary>
+    /// Common fields of an address; validity is a loose check on whether any usable identifying
+    /// data is present.
+    /// </summary>
+    public abstract class Address
+    {
+        public string Name1 { get; set; }        
+        public string Name2 { get; set; }
+        public string Street { get; set; }
+        public string POBox { get; set; }
+        public string City { get; set; }
+        public string Country { get; set; }
+
+        public bool IsValid()
+        {
+            // True if City or Name1 is set, or if POBox and Street are both set; an empty address
+            // is invalid.
+            return !string.IsNullOrEmpty(this.City) || !string.IsNullOrEmpty(this.Name1) || IsNotPOBoxOrStreetSet();
+        }
+
+        private bool IsNotPOBoxOrStreetSet()
+        {
+            return !string.IsNullOrEmpty(this.POBox) && !string.IsNullOrEmpty(this.Street);
+        }
+    }
+}
