@@ -1,18 +1,5 @@
-using Quanotra.Common.Barcode;
-using Quanotra.Common.Dialogs;
-using Quanotra.Common.IO;
 using Quanotra.Common.Support;
-using Quanotra.Common.Support.EntityEngine;
-using Quanotra.Common.Support.Extensions;
-using Quanotra.Common.Tools;
-using Quanotra.Common.Types;
-using Kellerman.Sdk.SFTP;
-using Kellerman.Sdk.SFTP.FileTransfer;
-using Kellerman.Sdk.SFTP.SshExec;
 using Microsoft.Win32;
-using EvnoRix.WebServiceBarcode.Client.BarcodeAuthenticationSvc;
-using EvnoRix.WebServiceBarcode.Client.TrackAndTraceCommonSvc;
-using EvnoRix.WebServiceBarcode.Client.WebSvcProvider;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -24,7 +11,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml.Linq;
-using ZipMe;
 
 namespace Quanotra.BatchTool
 {
@@ -160,8 +146,8 @@ namespace Quanotra.BatchTool
                 string expression2 = args.Substring (0, posColon).Substring (posCompare+2).Trim ();
                 string text        = args.Substring (posColon+1).Trim ();
 
-                string expression1Expanded = this.engine.SubstVariables (System.Utilities.StringSimplify (expression1));
-                string expression2Expanded = this.engine.SubstVariables (System.Utilities.StringSimplify (expression2));
+                string expression1Expanded = this.engine.SubstVariables (Utilities.StringSimplify (expression1));
+                string expression2Expanded = this.engine.SubstVariables (Utilities.StringSimplify (expression2));
 
                 // The comparison is an exact, case-sensitive string equality of the expanded
                 // operands.
@@ -202,8 +188,8 @@ namespace Quanotra.BatchTool
                 {
                     // Operands are expanded again on every pass, so the body must change a
                     // variable they use to end the loop. There is no iteration limit.
-                    string expression1Expanded = this.engine.SubstVariables (System.Utilities.StringSimplify (expression1));
-                    string expression2Expanded = this.engine.SubstVariables (System.Utilities.StringSimplify (expression2));
+                    string expression1Expanded = this.engine.SubstVariables (Utilities.StringSimplify (expression1));
+                    string expression2Expanded = this.engine.SubstVariables (Utilities.StringSimplify (expression2));
 
                     if (posEqual > 0)
                     {
@@ -317,7 +303,6 @@ namespace Quanotra.BatchTool
                 this.engine.SetVariable ("DateTimeTicks", string.Format (CultureInfo.InvariantCulture, "{0}", now.Ticks));
             }
 
-            private Engine engine;
             private static readonly string BarCodeLicenseError = "E2026";
         }
 

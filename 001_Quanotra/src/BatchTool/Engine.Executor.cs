@@ -8,34 +8,19 @@ using System.Threading;
 using Microsoft.Win32.SafeHandles;
 using System.Text;
 using System.Windows.Forms;
-using Quanotra.Common.Printing; 
 using System.Net;
 using System.Diagnostics.Eventing.Reader;
 using System.Globalization;
 using System.Xml.Linq;
-using Quanotra.Common.StdEvents;
 using Quanotra.Common.Support;
 using Quanotra.Messaging;
 using Quanotra.Mail;
 using Microsoft.Win32;
-using KellermanSoftware.NetSFtpLibrary;
 
 using System.Runtime.InteropServices;
 
-using KellermanSoftware.NetFtpLibrary;
-using Quanotra.Net;
-using Quanotra.Common.IO;
-using Quanotra.BatchTool.BarCode;
-using Quanotra.SwissPost.Barcode;
 using System.Diagnostics.Eventing;
 using System.Windows.Forms.VisualStyles;
-using Quanotra.Web;
-using Quanotra.Common.Printing.Shape;
-using Quanotra.Common.IO.Connection;
-using Quanotra.BatchTool.SwissPostWebServices;
-using Quanotra.BatchTool.Product;
-using Quanotra.Web.Synchronization;
-using Quanotra.Common.Types;
 
 namespace Quanotra.BatchTool
 {
@@ -419,6 +404,29 @@ namespace Quanotra.BatchTool
 			private const int SW_SHOWNORMAL     = 1;		// Show Normal
 			private const int SW_HIDE           = 0;		// Hide window (set visible false)
 
+			/// <summary>
+			/// Shows the console window. The entry points exist on Windows only; elsewhere there
+			/// is nothing to show, and the call does nothing.
+			/// </summary>
+			internal static void NativeShowConsoleWindow()
+			{
+				try
+				{
+					ShowWindow (GetConsoleWindow (), SW_SHOWNORMAL);
+				}
+				catch (DllNotFoundException)
+				{
+				}
+				catch (EntryPointNotFoundException)
+				{
+				}
+			}
+
+			private void ShowConsoleWindow()
+			{
+				Executor.NativeShowConsoleWindow ();
+			}
+
 			[DllImport ("kernel32.dll")]
 			private static extern int DeviceIoControl(
 				SafeFileHandle hDevice, int dwIoControlCode,
@@ -429,16 +437,13 @@ namespace Quanotra.BatchTool
 				ref int					lpBytesReturned,
 				IntPtr					lpOverlapped);
 
-			private Quanotra.Messaging.MyMessageBus							bus;
+			private Quanotra.Messaging.MessageBus							bus;
 			private Dictionary<string, Quanotra.Messaging.Message>			busMessages;
 			private MapiMailMessage 										mapi;
 			private Quanotra.Vix.VirtualMachine 							vix;
 			private MicrosoftOffice.Word 									msWord;
 			private Engine													engine;
 			private Quanotra.Mail.Mail										smtp;
-			private Quanotra.Net.FtpClient									ftp;
-			private KellermanSoftware.NetSFtpLibrary.SFTP 					sftp;
-			private KellermanSoftware.NetFtpLibrary.FTP 					netFtp;
 			private string													netFtpRoot;
 
 			private string 												googleApiKey;
@@ -446,10 +451,6 @@ namespace Quanotra.BatchTool
 			private string													ftpServer;
 			private List<string>											ftpDir;
 			private Printer												printer;
-			private Dictionary<string, BarCodeWebService>					barCodeWebServices;
-			private BarCodeWebService										selectedBarCodeWebService;
-			private TrackingWebService										trackingService;
-			private WebStampWebService                                     webStampWebService;
 		}
 	}
 }

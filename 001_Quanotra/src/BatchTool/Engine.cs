@@ -11,8 +11,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Reflection;
 using System.Xml;
 
-using Quanotra.Common.IO;
-using Quanotra.Common.Printing;
 using Quanotra.Messaging;
 using Quanotra.Mail;
 
@@ -1052,34 +1050,6 @@ namespace Quanotra.BatchTool
 		string switchToBatch;
 
 		bool isTraceEnabled;
-	}
-
-	internal class PropertyChangedEventArgs : EventArgs
-	{
-		public PropertyChangedEventArgs(string name, string oldValue, string newValue)
-		{
-			this.Name = name;
-			this.OldValue = oldValue;
-			this.NewValue = newValue;
-		}
-
-		public string Name
-		{
-			get;
-			private set;
-		}
-
-		public string OldValue
-		{
-			get;
-			private set;
-		}
-
-		public string NewValue
-		{
-			get;
-			private set;
-		}
 	}
 
 }

@@ -575,7 +575,7 @@ namespace Quanotra.BatchTool
 			{
 				if (this.bus == null)
 				{
-					this.bus = new MyMessageBus();
+					this.bus = new MessageBus();
 				}
 			}
 			

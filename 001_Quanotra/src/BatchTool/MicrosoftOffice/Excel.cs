@@ -51,7 +51,7 @@ namespace Quanotra.BatchTool.MicrosoftOffice
 
 		public static void FillSpreadsheetDocument(string outputDocumentPath, string tableData)
 		{
-			var parsedData = System.Utilities.ParseCsvTableString(tableData);
+			var parsedData = Common.Support.Utilities.ParseCsvTableString(tableData);
 
 			FillSpreadsheetDocument(outputDocumentPath, parsedData);
 		}

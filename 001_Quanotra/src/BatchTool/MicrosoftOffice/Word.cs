@@ -373,7 +373,7 @@ namespace Quanotra.BatchTool.MicrosoftOffice
                 {
                     // Controls are matched by their Alias (title), not by their Tag. Controls
                     // without an alias are left unchanged.
-                    var alias = sdtProperties.GetFirstChild<Alias>();
+                    var alias = sdtProperties.GetFirstChild<SdtAlias>();
                     if (alias?.Val?.HasValue == true)
                     {
                         string key = alias.Val.Value;
@@ -464,7 +464,7 @@ namespace Quanotra.BatchTool.MicrosoftOffice
         /// </summary>
         public static void ReplaceTableMultiColumn(string inputPath, string outputPath, string tableName, string tableValues)
         {
-            var parsedTableValues = System.Utilities.ParseCsvTableString(tableValues);
+            var parsedTableValues = Common.Support.Utilities.ParseCsvTableString(tableValues);
             ReplaceTableMultiColumn(inputPath, outputPath, tableName, parsedTableValues);
         }
 
@@ -510,7 +510,7 @@ namespace Quanotra.BatchTool.MicrosoftOffice
             string tableName,
             string tableValues)
         {
-            var parsedTableValues = System.Utilities.ParseCsvTableString(tableValues);
+            var parsedTableValues = Common.Support.Utilities.ParseCsvTableString(tableValues);
             ReplaceTableSingleColumn(inputPath, outputPath, tableName, parsedTableValues);
         }
 
