@@ -285,7 +285,7 @@ namespace Quanotra.Vix
 			
 			machine = ((object[])properties)[0] as IVM;
 
-			if(properties == null)
+			if(machine == null)
 			{
 				throw new Exception("Could not obtain Virtual Machine!");
 			}
