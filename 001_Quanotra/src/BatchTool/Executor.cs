@@ -1210,6 +1210,26 @@ namespace Quanotra.BatchTool
 
 			#endregion
 
+			#region DictionarySet
+			public void DictionarySet(string dictionaryName, string key, string value)
+			{
+				Dictionary<string, string> dictionary;
+
+				lock (this.engine.dictionaries)
+				{
+					if (!this.engine.dictionaries.TryGetValue(dictionaryName, out dictionary))
+					{
+						dictionary = new Dictionary<string, string>();
+						this.engine.dictionaries[dictionaryName] = dictionary;
+					}
+				}
+				lock (dictionary)
+				{
+					dictionary[key] = value;
+				}
+			}
+			#endregion DictionarySet
+
 			#region Batch/Excel
 			public void MicrosoftOfficeExcelCreateDocument(string outputPath, string data)
 			{
