@@ -698,7 +698,7 @@ namespace Quanotra.BatchTool.MicrosoftOffice
 
             var newRow = Cloner.CloneWithProperties(rowTemplate);
             // Every cell is cloned from the layout's single cell.
-            for (int i = 1; i < cellValues.Count; i++)
+            for (int i = 0; i < cellValues.Count; i++)
             {
                 var newCell = Cloner.CloneTableCell(modelCellTemplate);
                 StyleHelper.ApplyStyleAndSetData(newCell, cellValues[i]);
