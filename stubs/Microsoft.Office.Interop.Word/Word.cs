@@ -1,6 +1,12 @@
 // Stand-in for the Microsoft Word COM interop (Microsoft.Office.Interop.Word): there is no Word
 // and no COM here. It holds only the members that BatchTool's MicrosoftOffice/Word.cs uses.
+// PDF export hands the document to LibreOffice (soffice --headless --convert-to pdf). Printing
+// copies the active document into a spool folder named after the selected printer, under the
+// folder named by the WORD_SPOOL_FOLDER environment variable (default: <temp>/word-spool).
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 
 namespace Microsoft.Office.Interop.Word
 {
@@ -50,6 +56,7 @@ namespace Microsoft.Office.Interop.Word
 			this.Options   = new Options ();
 			this.Documents = new Documents (this);
 			this.WordBasic = new WordBasic (this);
+			this.Printer   = "Default";
 		}
 
 		public Options Options
@@ -82,11 +89,30 @@ namespace Microsoft.Office.Interop.Word
 			ref object manualDuplexPrint, ref object printZoomColumn, ref object printZoomRow,
 			ref object printZoomPaperWidth, ref object printZoomPaperHeight)
 		{
-			throw new NotImplementedException ();
+			var document = this.Documents.Active;
+
+			if (document == null)
+			{
+				throw new InvalidOperationException ("No document is open.");
+			}
+
+			var spool  = Environment.GetEnvironmentVariable ("WORD_SPOOL_FOLDER");
+			var folder = Path.Combine (string.IsNullOrEmpty (spool) ? Path.Combine (Path.GetTempPath (), "word-spool") : spool, this.Printer);
+
+			Directory.CreateDirectory (folder);
+			File.Copy (document.FullName, Path.Combine (folder, Path.GetFileName (document.FullName)), true);
 		}
 
 		public void Quit(ref object saveChanges, ref object originalFormat, ref object routeDocument)
 		{
+			this.Documents.CloseAll ();
+		}
+
+		/// <summary>The printer chosen by WordBasic.FilePrintSetup.</summary>
+		internal string Printer
+		{
+			get;
+			set;
 		}
 	}
 
@@ -99,7 +125,7 @@ namespace Microsoft.Office.Interop.Word
 
 		public void FilePrintSetup(string Printer, int DoNotSetAsSysDefault)
 		{
-			throw new NotImplementedException ();
+			this.application.Printer = Printer;
 		}
 
 
@@ -119,15 +145,51 @@ namespace Microsoft.Office.Interop.Word
 			ref object visible, ref object openAndRepair, ref object documentDirection, ref object noEncodingDialog,
 			ref object xmlTransform)
 		{
-			throw new NotImplementedException ();
+			var path = Path.GetFullPath ((string) fileName);
+
+			// Opening for reading fails as Word does when the file is missing or locked.
+			using (File.OpenRead (path))
+			{
+			}
+
+			var document = new Document (this, path);
+			this.open.Add (document);
+
+			return document;
+		}
+
+		/// <summary>The document opened last is the active one.</summary>
+		internal Document Active
+		{
+			get
+			{
+				return this.open.Count == 0 ? null : this.open[this.open.Count - 1];
+			}
+		}
+
+		internal void Remove(Document document)
+		{
+			this.open.Remove (document);
+		}
+
+		internal void CloseAll()
+		{
+			this.open.Clear ();
 		}
 
 
 		private readonly Application application;
+		private readonly List<Document> open = new List<Document> ();
 	}
 
 	public class Document
 	{
+		internal Document(Documents documents, string fullName)
+		{
+			this.documents = documents;
+			this.FullName  = fullName;
+		}
+
 		public string FullName
 		{
 			get;
@@ -139,11 +201,59 @@ namespace Microsoft.Office.Interop.Word
 			bool includeDocProps, bool keepIRM, WdExportCreateBookmarks createBookmarks, bool docStructureTags,
 			bool bitmapMissingFonts, bool useISO19005_1, ref object fixedFormatExtClassPtr)
 		{
-			throw new NotImplementedException ();
+			if (exportFormat != WdExportFormat.wdExportFormatPDF)
+			{
+				throw new NotSupportedException ("Export format " + exportFormat);
+			}
+
+			// A private LibreOffice profile per export, so parallel runs do not meet in one
+			// LibreOffice instance.
+			var work = Path.Combine (Path.GetTempPath (), "word-export-" + Guid.NewGuid ().ToString ("N"));
+			Directory.CreateDirectory (work);
+
+			try
+			{
+				var profile = new Uri (Path.Combine (work, "profile")).AbsoluteUri;
+				var info    = new ProcessStartInfo ("soffice", string.Format ("-env:UserInstallation={0} --headless --convert-to pdf --outdir \"{1}\" \"{2}\"", profile, work, this.FullName))
+				{
+					UseShellExecute        = false,
+					RedirectStandardOutput = true,
+					RedirectStandardError  = true,
+				};
+
+				using (var process = Process.Start (info))
+				{
+					var output = process.StandardOutput.ReadToEndAsync ();
+					var error  = process.StandardError.ReadToEndAsync ();
+
+					if (!process.WaitForExit (120000))
+					{
+						process.Kill ();
+						throw new TimeoutException ("LibreOffice did not finish the PDF export.");
+					}
+
+					var pdf = Path.Combine (work, Path.GetFileNameWithoutExtension (this.FullName) + ".pdf");
+
+					if (!File.Exists (pdf))
+					{
+						throw new IOException ("LibreOffice wrote no PDF: " + output.Result + error.Result);
+					}
+
+					File.Copy (pdf, outputFileName, true);
+				}
+			}
+			finally
+			{
+				Directory.Delete (work, true);
+			}
 		}
 
 		public void Close(ref object saveChanges, ref object originalFormat, ref object routeDocument)
 		{
+			this.documents.Remove (this);
 		}
+
+
+		private readonly Documents documents;
 	}
 }
