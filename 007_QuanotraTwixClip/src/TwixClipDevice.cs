@@ -177,7 +177,7 @@ namespace Quanotra.TwixClip
 			this.ExecuteCommand ("uK", 'u');
 			this.ExecuteCommand ("xN", 'x');
 			this.ExecuteCommand ("a",  'a');
-			this.ExecuteCommand ("lF\0x80", 'l');
+			this.ExecuteCommand ("lF\x80", 'l');
 
 			this.failed = false;
 		}
