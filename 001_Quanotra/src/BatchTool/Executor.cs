@@ -1048,13 +1048,11 @@ namespace Quanotra.BatchTool
 					this.engine.localVariables[variable] = "General failure - MAPI SendDialog did not return through the normal path";
 					
 					this.mapi.ShowDialog().Join();
+					
+					this.engine.localVariables[variable] = this.mapi.Error ?? "";
 				}
 				catch
 				{
-				}
-				finally
-				{
-					this.engine.localVariables[variable] = this.mapi.Error ?? "";
 				}
 			}
 
