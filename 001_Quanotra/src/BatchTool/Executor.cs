@@ -442,8 +442,8 @@ namespace Quanotra.BatchTool
 						return;
 					}
 				}
-				else
-					this.engine.SetVariable(variable, "");
+
+				this.engine.SetVariable(variable, "");
 			}
 			#endregion BusSaveMessageDataToString
 
