@@ -12,17 +12,18 @@ namespace EvnoRix.WebServiceBarcode.Client
         public string POBox { get; set; }
         public string City { get; set; }
         public string Country { get; set; }
+        internal abstract string ZipCode { get; }
 
         public bool IsValid()
         {
-            // True if City or Name1 is set, or if POBox and Street are both set; an empty address
-            // is invalid.
-            return !string.IsNullOrEmpty(this.City) || !string.IsNullOrEmpty(this.Name1) || IsNotPOBoxOrStreetSet();
+            // True if Name1, ZIP and City are set, and Street or POBox; an empty address is
+            // invalid.
+            return !string.IsNullOrEmpty(this.City) && !string.IsNullOrEmpty(this.Name1) && !string.IsNullOrEmpty(this.ZipCode) && IsNotPOBoxOrStreetSet();
         }
 
         private bool IsNotPOBoxOrStreetSet()
         {
-            return !string.IsNullOrEmpty(this.POBox) && !string.IsNullOrEmpty(this.Street);
+            return !string.IsNullOrEmpty(this.POBox) || !string.IsNullOrEmpty(this.Street);
         }
     }
 }

@@ -125,8 +125,9 @@ namespace EvnoRix.WebServiceBarcode.Client
             this.PrintAddresses = PrintAddressesType.RecipientAndCustomer;
 
             var binding = GetDefaultHttpBindings(useDefaultWebProxy);
-            var url = new System.ServiceModel.EndpointAddress(DEFAULT_WEBSERVICE_URL);
-            // The client is created with the default URL; EndpointAddress can replace it later.
+            var url = new System.ServiceModel.EndpointAddress(Environment.GetEnvironmentVariable("WSBC_URL") ?? DEFAULT_WEBSERVICE_URL);
+            // The client is created with the URL of the WSBC_URL environment variable, else with
+            // the default URL; EndpointAddress can replace it later.
             this.service = new BarcodePortTypeClient(binding, url);
 
         }
@@ -1329,7 +1330,7 @@ namespace EvnoRix.WebServiceBarcode.Client
             if (!address.IsValid())
             {
                 throw new ArgumentException("Invalid Address. The following required fields are mandatory and not allowed to be empty: name1, zip, city and either street or poBox. (current values: " +
-                    "name1='" + address.Name1 + "', street='" + address.Street + "', poBox='" + address.POBox + "', zip='" + address.Zip + "', city='" + address.City + "')");
+                    "name1='" + address.Name1 + "', street='" + address.Street + "', poBox='" + address.POBox + "', zip='" + address.ZipCode + "', city='" + address.City + "')");
             }
         }
 

@@ -1,5 +1,3 @@
-using ServiceDeliveryInstruction = EvnoRix.WebServiceBarcode.Client.ServiceReference.DeliveryInstruction;
-
 namespace EvnoRix.WebServiceBarcode.Client
 {
     /// <summary>

@@ -1,5 +1,3 @@
-using LabelLayoutType = EvnoRix.WebServiceBarcode.Client.ServiceReference.LabelLayoutType;
-
 namespace EvnoRix.WebServiceBarcode.Client
 {
     /// <summary>

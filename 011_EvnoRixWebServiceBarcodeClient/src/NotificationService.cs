@@ -2,8 +2,6 @@ using EvnoRix.WebServiceBarcode.Client.ServiceReference;
 
 using System;
 
-using PSNotificationService = EvnoRix.WebServiceBarcode.Client.ServiceReference.NotificationService;
-
 namespace EvnoRix.WebServiceBarcode.Client
 {
     /// <summary>

@@ -1,5 +1,3 @@
-using RecipientAddressType = EvnoRix.WebServiceBarcode.Client.ServiceReference.RecipientAddressType;
-
 namespace EvnoRix.WebServiceBarcode.Client
 {
     /// <summary>
@@ -94,6 +92,7 @@ namespace EvnoRix.WebServiceBarcode.Client
         /// The zip.
         /// </value>
         public string Zip { get; set; }
+        internal override string ZipCode { get { return this.Zip; } }
 
         /// <summary>
         /// Gets or sets the floor no.

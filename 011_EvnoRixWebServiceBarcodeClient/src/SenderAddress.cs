@@ -70,5 +70,6 @@ namespace EvnoRix.WebServiceBarcode.Client
         /// The zip.
         /// </value>
         public long Zip { get; set; }
+        internal override string ZipCode { get { return this.Zip != 0 ? this.Zip.ToString() : null; } }
     }
 }

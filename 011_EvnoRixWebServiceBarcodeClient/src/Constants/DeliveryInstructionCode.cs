@@ -77,11 +77,11 @@ namespace EvnoRix.WebServiceBarcode.Client.Constants
         /// <summary>
         /// To be Picked Up at a Certain Post Office
         /// </summary>
-        public const string ZAW3233 = "ZAW3233 ";
+        public const string ZAW3233 = "ZAW3233";
 
         /// <summary>
         /// Unstamped Letter Mail
         /// </summary>
-        public const string ZAW3234 = "ZAW3234 ";
+        public const string ZAW3234 = "ZAW3234";
     }
 }

@@ -225,6 +225,7 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="https://wsbc.post.ch/wsbc/barcode/v2_4/types")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="https://wsbc.post.ch/wsbc/barcode/v2_4/types", IsNullable=false)]
     public class GenerateSingleBarcodes : object, System.ComponentModel.INotifyPropertyChanged {
         
         private Language languageField;
@@ -378,6 +379,7 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="https://wsbc.post.ch/wsbc/barcode/v2_4/types")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="https://wsbc.post.ch/wsbc/barcode/v2_4/types", IsNullable=false)]
     public class GenerateSingleBarcodesResponse : object, System.ComponentModel.INotifyPropertyChanged {
         
         private GenerateSingleBarcodesResponseEnvelope envelopeField;
@@ -723,6 +725,7 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="https://wsbc.post.ch/wsbc/barcode/v2_4/types")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="https://wsbc.post.ch/wsbc/barcode/v2_4/types", IsNullable=false)]
     public class ReadServiceGroups : object, System.ComponentModel.INotifyPropertyChanged {
         
         private Language itemField;

@@ -7,6 +7,7 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="https://wsbc.post.ch/wsbc/barcode/v2_4/types")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="https://wsbc.post.ch/wsbc/barcode/v2_4/types", IsNullable=false)]
     public class ValidateCombination : object, System.ComponentModel.INotifyPropertyChanged {
         private Language languageField;
 
