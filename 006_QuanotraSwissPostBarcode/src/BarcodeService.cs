@@ -3,6 +3,9 @@ using System.Linq;
 using EvnoRix.WebServiceBarcode.Client;
 using EvnoRix.WebServiceBarcode.Client.ServiceReference;
 using EvnoRix.WebServiceBarcode.Client.Messages;
+using BasicService = EvnoRix.WebServiceBarcode.Client.BasicService;
+using DeliveryInstruction = EvnoRix.WebServiceBarcode.Client.DeliveryInstruction;
+using ServiceGroup = EvnoRix.WebServiceBarcode.Client.ServiceGroup;
 
 
 namespace Quanotra.SwissPost.Barcode
