@@ -1,4 +1,7 @@
+using System;
+using System.Globalization;
 using System.Linq;
+using System.Net;
 using System.Threading.Tasks;
 
 using DnsClient;
@@ -12,7 +15,19 @@ namespace Quanotra.Net
 	{
 		private DnsEmailResolver()
 		{
-			this.lookup = new LookupClient ();
+			// QUANOTRA_DNS_SERVER, as address:port (for example 127.0.0.1:5353), points the
+			// lookups at one name server; without it the system's name servers answer.
+			var server = Environment.GetEnvironmentVariable ("QUANOTRA_DNS_SERVER");
+
+			if (string.IsNullOrEmpty (server))
+			{
+				this.lookup = new LookupClient ();
+			}
+			else
+			{
+				int colon = server.LastIndexOf (':');
+				this.lookup = new LookupClient (IPAddress.Parse (server.Substring (0, colon)), int.Parse (server.Substring (colon + 1), CultureInfo.InvariantCulture));
+			}
 		}
 
 		public static DnsEmailResolver			Instance
