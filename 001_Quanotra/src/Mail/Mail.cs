@@ -74,8 +74,10 @@ namespace Quanotra.Mail
 
 		public void DefineBody(string body)
 		{
-			var view = AlternateView.CreateAlternateViewFromString (body, Encoding.Default, "text/plain");
-			this.message.AlternateViews.Add (view);
+			// The text is the message Body, the first alternative before any HTML view: Mono's
+			// SmtpClient drops the section start of body-less alternate views beside attachments.
+			this.message.Body = body;
+			this.message.BodyEncoding = Encoding.Default;
 		}
 
 		public void DefineHtmlBody(Stream stream)
