@@ -897,14 +897,23 @@ namespace Quanotra.BatchTool
 			#region PrepareMail
 			public void PrepareMail(string server, string from_addr, string to_addr, string subject, string body)
 			{
+				this.SmtpBegin(server, "25");
+				this.SmtpFrom(from_addr);
+				this.SmtpTo(to_addr);
+				this.SmtpSubject(subject);
+				this.SmtpBody(body);
 			}
 
 			public void PrepareMailAttachment(string server, string from_addr, string to_addr, string subject, string body, string path, string mime_type)
 			{
+				this.PrepareMail(server, from_addr, to_addr, subject, body);
+				this.SmtpAttachFile(path, Path.GetFileName(path), mime_type);
 			}
 
 			public void SendMail()
 			{
+				this.SmtpSend();
+				this.SmtpEnd();
 			}
 			#endregion PrepareMail
 			
@@ -991,10 +1000,39 @@ namespace Quanotra.BatchTool
 			
 			public void SmtpSendWithDialog()
 			{
+				this.SendWithDialog(() => this.SmtpSend());
 			}
 
 			public void SmtpSendWithDialog(string error)
 			{
+				this.SendWithDialog(() => this.SmtpSend(error));
+			}
+
+			private void SendWithDialog(Action send)
+			{
+				// A small window tells the user that the mail is being sent, until send returns.
+				using (var form = new System.Windows.Forms.Form())
+				{
+					form.Text            = "Mail";
+					form.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+					form.ControlBox      = false;
+					form.ShowInTaskbar   = false;
+					form.StartPosition   = System.Windows.Forms.FormStartPosition.CenterScreen;
+					form.ClientSize      = new System.Drawing.Size(280, 60);
+					form.Controls.Add(new System.Windows.Forms.Label() { Text = "Sending the mail...", Dock = System.Windows.Forms.DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.MiddleCenter });
+
+					form.Show(Engine.OwnerWindow);
+					System.Windows.Forms.Application.DoEvents();
+
+					try
+					{
+						send();
+					}
+					finally
+					{
+						form.Close();
+					}
+				}
 			}
 
 			public void SmtpEnd()
