@@ -48,6 +48,9 @@ namespace Quanotra.BatchTool
             [RawArguments]
             public void IgnoreError(string command)
             {
+                // A failed Call or ExecuteMacro leaves its frame behind; the caller goes on in its own.
+                var context = this.engine.context;
+
                 try
                 {
                     this.engine.ExecuteLine (command);
@@ -58,6 +61,7 @@ namespace Quanotra.BatchTool
                     // Every exception type is caught here, ExitException included, and reported on
                     // standard error instead of stopping the script.
                     System.Console.Error.WriteLine ("Warning: {0}", e.Message);
+                    this.engine.context = context;
                     this.engine.SetVariable ("Error", e.Message);
                 }
             }
@@ -151,7 +155,7 @@ namespace Quanotra.BatchTool
 
                 // The comparison is an exact, case-sensitive string equality of the expanded
                 // operands.
-                if (posEqual > 0)
+                if ((posEqual > 0) && (posEqual == posCompare))
                 {
                     if (expression1Expanded == expression2Expanded)
                     {
@@ -191,7 +195,7 @@ namespace Quanotra.BatchTool
                     string expression1Expanded = this.engine.SubstVariables (Utilities.StringSimplify (expression1));
                     string expression2Expanded = this.engine.SubstVariables (Utilities.StringSimplify (expression2));
 
-                    if (posEqual > 0)
+                    if ((posEqual > 0) && (posEqual == posCompare))
                     {
                         if (expression1Expanded != expression2Expanded)
                         {

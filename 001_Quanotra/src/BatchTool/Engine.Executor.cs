@@ -360,11 +360,11 @@ namespace Quanotra.BatchTool
 				this.engine.UpdateProcess (process);
 				if (process.WaitForExit (wait_ms))
 				{
-					this.engine.localVariables["Result"] = "1";		// 1:  OK, timeout did not occur
+					this.engine.SetVariable ("Result", "1");		// 1:  OK, timeout did not occur
 				}
 				else
 				{
-					this.engine.localVariables["Result"] = "0";		// 0:  bad, timeout occurred
+					this.engine.SetVariable ("Result", "0");		// 0:  bad, timeout occurred
 				}
 			}
 
@@ -372,7 +372,7 @@ namespace Quanotra.BatchTool
 			{
 				var process = Process.Start (name, args);
 				this.engine.UpdateProcess (process);
-				this.engine.localVariables[processId] = process.Id.ToString (CultureInfo.InvariantCulture);
+				this.engine.SetVariable (processId, process.Id.ToString (CultureInfo.InvariantCulture));
 			}
 			#endregion
 

@@ -57,7 +57,7 @@ namespace Quanotra.BatchTool
 			public void TextFileRead(string file_name, string variable_name)
 			{
 				string[] lines = ReadFileLines(file_name);
-				engine.localVariables[variable_name] = string.Join("\r\n", lines);
+				engine.SetVariable(variable_name, string.Join("\r\n", lines));
 			}
 			#endregion TextFileRead
 
@@ -65,7 +65,7 @@ namespace Quanotra.BatchTool
 			public void UTF8FileRead(string file_name, string variable_name)
 			{
 				string[] lines = ReadFileLines(file_name, Encoding.UTF8);
-				engine.localVariables[variable_name] = string.Join("\r\n", lines);
+				engine.SetVariable(variable_name, string.Join("\r\n", lines));
 			}
 			#endregion UTF8FileRead
 
@@ -646,7 +646,7 @@ namespace Quanotra.BatchTool
 				foreach (var current_file in src_files)
 				{
 					// Build the dest path using the dst_root (dst_path) and the current file without the src_root path
-					var current_file_dest_path = Path.Combine(dst_path, current_file.Substring(src_root_path.Length + 1));
+					var current_file_dest_path = Path.Combine(dst_path, current_file.Substring(src_root_path.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar).Length + 1));
 
 					// Ignore SVN folder
 					if (current_file.Contains(".svn"))
@@ -844,8 +844,8 @@ namespace Quanotra.BatchTool
 				{
 				}
 
-				this.engine.localVariables[errors_variable] = buffer_errors.ToString();
-				this.engine.localVariables[warnings_variable] = buffer_warnings.ToString();
+				this.engine.SetVariable(errors_variable, buffer_errors.ToString());
+				this.engine.SetVariable(warnings_variable, buffer_warnings.ToString());
 			}
 			#endregion XmlValidate
 
