@@ -54,7 +54,7 @@ namespace Microsoft.Office.Interop.Word
 		public Application()
 		{
 			this.Options   = new Options ();
-			this.Documents = new Documents (this);
+			this.Documents = new Documents ();
 			this.WordBasic = new WordBasic (this);
 			this.Printer   = "Default";
 		}
@@ -134,11 +134,6 @@ namespace Microsoft.Office.Interop.Word
 
 	public class Documents
 	{
-		public Documents(Application application)
-		{
-			this.application = application;
-		}
-
 		public Document Open(ref object fileName, ref object confirmConversions, ref object readOnly,
 			ref object addToRecentFiles, ref object passwordDocument, ref object passwordTemplate, ref object revert,
 			ref object writePasswordDocument, ref object writePasswordTemplate, ref object format, ref object encoding,
@@ -178,7 +173,6 @@ namespace Microsoft.Office.Interop.Word
 		}
 
 
-		private readonly Application application;
 		private readonly List<Document> open = new List<Document> ();
 	}
 
