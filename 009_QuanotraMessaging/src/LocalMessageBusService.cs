@@ -4,6 +4,7 @@ using System.IO;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Collections.Generic;
+using System.Xml;
 
 namespace Quanotra.Messaging
 {
@@ -24,6 +25,7 @@ namespace Quanotra.Messaging
 			{
 				MaxReceivedMessageSize	= LocalMessageBusService.MaxMessageSize,
 				TransferMode			= TransferMode.Streamed,
+				ReaderQuotas			= XmlDictionaryReaderQuotas.Max,
 			};
 		}
 

@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Xml;
 
 namespace Quanotra.Messaging
 {
@@ -28,6 +29,7 @@ namespace Quanotra.Messaging
 			var binding = new NetTcpBinding (SecurityMode.Transport, false);
 			binding.MaxReceivedMessageSize = RemoteMessageBusService.MaxMessageSize;
 			binding.TransferMode = TransferMode.Streamed;
+			binding.ReaderQuotas = XmlDictionaryReaderQuotas.Max;
 			binding.Security.Transport.ClientCredentialType = TcpClientCredentialType.Windows;
 			binding.Security.Transport.ProtectionLevel = ProtectionLevel.EncryptAndSign;
 			// Streamed transfers of up to 128 MiB can take a long time, so sends and receives may

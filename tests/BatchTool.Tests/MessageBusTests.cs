@@ -61,7 +61,9 @@ namespace BatchTool.Tests
 			using (var runner = new BatchToolRunner ())
 			using (var bus = new BusService (runner.Path ("repository")))
 			{
-				runner.Write ("data.txt", "file payload");
+				// 100 KB of data: more than the 8,192 characters of the default reader quotas.
+				var payload = string.Concat (Enumerable.Range (0, 10000).Select (x => x.ToString ("D9") + " "));
+				runner.Write ("data.txt", payload);
 
 				// BusForgetMessage drops the held message: its value reads "" afterwards.
 				Assert.Equal ("[]\n", runner.Run (SendScript).Output);
@@ -71,7 +73,7 @@ namespace BatchTool.Tests
 				var lines = MessageBusTests.Listen (runner, "BusWaitForMessages bus.test, id, OnMessage\n" + ListenMacro, "pong|");
 				Assert.Equal (
 					"ping|bus.test|1|1|1|0|payload one\n" +
-					"file|bus.test|2|1|1|0|file payload\n" +
+					"file|bus.test|2|1|1|0|" + payload + "\n" +
 					"header|bus.test|3|1|0|0|\n" +
 					"pong|bus.test|6|1|0|1|", MessageBusTests.WithoutIdentities (lines));
 
@@ -81,7 +83,7 @@ namespace BatchTool.Tests
 				Assert.Equal (4, identities.Distinct ().Count ());
 
 				Assert.Equal ("payload one", File.ReadAllText (runner.Path ("data-1.txt")));
-				Assert.Equal ("file payload", File.ReadAllText (runner.Path ("data-2.txt")));
+				Assert.Equal (File.ReadAllBytes (runner.Path ("data.txt")), File.ReadAllBytes (runner.Path ("data-2.txt")));
 				Assert.False (File.Exists (runner.Path ("data-3.txt")));
 
 				// A last serial id skips the messages up to it; a regex: channel matches without case.
