@@ -57,6 +57,32 @@ namespace BatchTool.Tests
 			}
 		}
 
+		[Fact]
+		public void AMacroThatReadsTheChangedFileRunsOncePerChange()
+		{
+			using (var runner = new BatchToolRunner ())
+			{
+				Directory.CreateDirectory (runner.Path ("watch"));
+
+				var script = runner.Write ("script.bat", "WaitForFileChanges watch, f, OnChange\nDefineMacro OnChange\nEcho {file:f} in {f}\n");
+				var process = BatchToolRunner.Start (runner.Folder, script, null);
+
+				try
+				{
+					var lines = FileWatchTests.Lines (process);
+
+					FileWatchTests.WriteUntilSeen (lines, runner.Path ("watch/probe.txt"), " in watch/probe.txt");
+					File.WriteAllText (runner.Path ("watch/one.txt"), "one");
+					Assert.True (FileWatchTests.Seen (lines, "one in watch/one.txt", 30000));
+					Assert.False (FileWatchTests.Seen (lines, "one in watch/one.txt", 3000));
+				}
+				finally
+				{
+					process.Kill ();
+				}
+			}
+		}
+
 		private static BlockingCollection<string> Lines(Process process)
 		{
 			var lines = new BlockingCollection<string> ();

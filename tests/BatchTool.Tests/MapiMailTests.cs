@@ -19,9 +19,9 @@ namespace BatchTool.Tests
 			"MapiBody \"First line{\\n}Second line\"\n" +
 			"MapiAttachFile report.txt\n" +
 			"MapiAttachFile data.bin\n" +
-			"MapiSendDialog result\n" +
+			"MapiSendDialog shared:result\n" +
 			"MapiEnd\n" +
-			"Echo \"[{result}]\"\n";
+			"Echo \"[{shared:result}]\"\n";
 
 		[Fact]
 		public void AMailIsHandedToSimpleMapiWithEachRecipientClassAndFile()

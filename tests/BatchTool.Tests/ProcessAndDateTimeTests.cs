@@ -53,6 +53,28 @@ namespace BatchTool.Tests
 		}
 
 		[Fact]
+		public void StartHandsATicketFileToTheSystemAsAnyOtherFile()
+		{
+			using (var runner = new BatchToolRunner ())
+			{
+				// An executable file is run by Process.Start under Mono, whatever its extension.
+				runner.Write ("a.ticket", "#!/bin/sh\necho ticket > \"$(dirname \"$0\")/ticket.txt\"\n");
+				Process.Start ("chmod", "+x " + runner.Path ("a.ticket")).WaitForExit ();
+
+				var result = runner.Run ("Start ./a.ticket\n");
+				var path = runner.Path ("ticket.txt");
+
+				for (int i = 0; i < 100 && !(File.Exists (path) && File.ReadAllText (path) == "ticket\n"); i++)
+				{
+					Thread.Sleep (100);
+				}
+
+				Assert.Equal ("", result.Error);
+				Assert.Equal ("ticket\n", File.ReadAllText (path));
+			}
+		}
+
+		[Fact]
 		public void CurrentDateTimeSetsLocalAndUniversalDateAndTimeParts()
 		{
 			using (var runner = new BatchToolRunner ())

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using Xunit;
 
@@ -47,28 +46,24 @@ namespace BatchTool.Tests
 		}
 
 		[Fact]
-		public void SvnVerbsReadTheAuthorAndInfoOfARevisionThroughSvnlook()
+		public void SvnVerbsReadTheAuthorAndLogMessageOfARevisionThroughSvnlook()
 		{
 			using (var runner = new BatchToolRunner ())
 			{
 				var repository = runner.Path ("my repo");
 
-				runner.Write ("svnlook.exe", "#!/bin/sh\nexec svnlook \"$@\"\n");
-				XmlAndSubversionTests.Execute ("chmod", "+x svnlook.exe", runner.Folder);
 				XmlAndSubversionTests.Execute ("svnadmin", "create \"" + repository + "\"", runner.Folder);
 				XmlAndSubversionTests.Execute ("svn", "--config-dir cfg --non-interactive mkdir -m First --username alice \"file://" + repository + "/a\"", runner.Folder);
 				XmlAndSubversionTests.Execute ("svn", "--config-dir cfg --non-interactive mkdir -m \"Second\nline two\" --username bob \"file://" + repository + "/b\"", runner.Folder);
 
-				var environment = new Dictionary<string, string> { { "PATH", runner.Folder + ":" + Environment.GetEnvironmentVariable ("PATH") } };
 				var script = runner.Write ("script.bat",
 					"SvnGetRevisionAuthor 1, " + repository + ", shared:first\n" +
 					"SvnGetRevisionAuthor 2, " + repository + ", second\n" +
 					"SvnGetRevisionComment 2, " + repository + ", comment\n" +
 					"Echo {shared:first}{second}{comment}\n");
-				var lines = runner.RunFile (script, environment).Output.Split ('\n');
+				var lines = runner.RunFile (script, null).Output.Split ('\n');
 
-				Assert.Equal (new[] { "alice", "bob", "bob" }, new[] { lines[0], lines[1], lines[2] });
-				Assert.Equal (new[] { "15", "Second", "line two", "" }, new[] { lines[4], lines[5], lines[6], lines[7] });
+				Assert.Equal (new[] { "alice", "bob", "Second", "line two", "", "" }, lines);
 			}
 		}
 

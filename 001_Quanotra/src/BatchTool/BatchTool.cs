@@ -636,9 +636,8 @@ namespace Quanotra.BatchTool
             this.timer = new System.Threading.Timer (this.HandleTimerTick, null, System.Threading.Timeout.Infinite, System.Threading.Timeout.Infinite);
 
             this.watcher.IncludeSubdirectories = includeSubdirectories;
-            // LastAccess is included, so merely reading a file can also produce an event.
             this.watcher.NotifyFilter = System.IO.NotifyFilters.FileName | System.IO.NotifyFilters.DirectoryName
-                | System.IO.NotifyFilters.Size | System.IO.NotifyFilters.LastWrite | System.IO.NotifyFilters.LastAccess;
+                | System.IO.NotifyFilters.Size | System.IO.NotifyFilters.LastWrite;
 
             this.watcher.Created += this.HandleWatcherChanged;
             this.watcher.Changed += this.HandleWatcherCreated;
@@ -806,7 +805,7 @@ namespace Quanotra.BatchTool
     {
         public static string GetRevisionComment(string revision, string repository)
         {
-            return Subversion.ExecuteSvnLook (Subversion.CreateCommandLine ("info", "-r", revision, repository));
+            return Subversion.ExecuteSvnLook (Subversion.CreateCommandLine ("log", "-r", revision, repository));
         }
 
         public static string GetRevisionAuthor(string revision, string repository)
@@ -856,7 +855,7 @@ namespace Quanotra.BatchTool
             string output;
             string errors;
 
-            Subversion.Execute ("svnlook.exe", commandLine, out output, out errors);
+            Subversion.Execute ("svnlook", commandLine, out output, out errors);
 
             // Only standard output is returned. The error text is read and dropped, and the exit
             // code is not examined.

@@ -323,7 +323,7 @@ namespace Quanotra.BatchTool
 					var isOs64Bit = false;
 					// sysnative is reachable only from a 32-bit process on 64-bit Windows, so the
 					// file's presence is taken to mean a 64-bit OS.
-					var cmdExeWin64 = Path.Combine (Environment.GetEnvironmentVariable ("windir"), "sysnative\\cmd.exe");
+					var cmdExeWin64 = Path.Combine (Environment.GetEnvironmentVariable ("windir") ?? "", "sysnative\\cmd.exe");
 					try
 					{
 						if (File.Exists (cmdExeWin64))

@@ -1083,11 +1083,11 @@ namespace Quanotra.BatchTool
 			{
 				try
 				{
-					this.engine.localVariables[variable] = "General failure - MAPI SendDialog did not return through the normal path";
+					this.engine.SetVariable(variable, "General failure - MAPI SendDialog did not return through the normal path");
 					
 					this.mapi.ShowDialog().Join();
 					
-					this.engine.localVariables[variable] = this.mapi.Error ?? "";
+					this.engine.SetVariable(variable, this.mapi.Error ?? "");
 				}
 				catch
 				{
