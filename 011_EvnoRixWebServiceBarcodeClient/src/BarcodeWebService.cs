@@ -1009,6 +1009,7 @@ namespace EvnoRix.WebServiceBarcode.Client
             }
             var labelResponse = new SingleBarcodesResponse(request);
             labelResponse.Request.IdentCode = item.IdentCode;
+            labelResponse.IdentCode = item.IdentCode;
             labelResponse.SendingId = responseEnvelope.Envelope.Data.Provider.Sending.SendingID;
             // Unlike the label path there is no fallback here, so a response without a
             // BarcodeDefinition throws NullReferenceException.

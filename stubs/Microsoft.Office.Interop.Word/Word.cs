@@ -153,7 +153,7 @@ namespace Microsoft.Office.Interop.Word
 			return document;
 		}
 
-		/// <summary>The document opened last is the active one.</summary>
+		/// <summary>The document opened or activated last is the active one.</summary>
 		internal Document Active
 		{
 			get
@@ -165,6 +165,12 @@ namespace Microsoft.Office.Interop.Word
 		internal void Remove(Document document)
 		{
 			this.open.Remove (document);
+		}
+
+		internal void Activate(Document document)
+		{
+			this.open.Remove (document);
+			this.open.Add (document);
 		}
 
 		internal void CloseAll()
@@ -240,6 +246,11 @@ namespace Microsoft.Office.Interop.Word
 			{
 				Directory.Delete (work, true);
 			}
+		}
+
+		public void Activate()
+		{
+			this.documents.Activate (this);
 		}
 
 		public void Close(ref object saveChanges, ref object originalFormat, ref object routeDocument)

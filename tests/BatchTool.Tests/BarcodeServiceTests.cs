@@ -105,6 +105,19 @@ namespace BatchTool.Tests
 		}
 
 		[Fact]
+		public void GenerateSingleBarcodesPutsTheIdentCodeOnTheResponse()
+		{
+			BarcodeWebService client = BarcodeStandIn.Client ();
+			SingleBarcodesRequest request = client.CreateSingleBarcodesRequest ();
+			request.Address = BarcodeStandIn.Recipient;
+			request.AddServiceCode (BasicServiceCode.ECO);
+
+			SingleBarcodesResponse response = client.GenerateSingleBarcodes (BarcodeStandIn.Sender, request);
+			Assert.Matches ("^[0-9]{18}$", response.IdentCode);
+			Assert.Equal (response.Request.IdentCode, response.IdentCode);
+		}
+
+		[Fact]
 		public void NotificationsTravelWithTheLabel()
 		{
 			BarcodeWebService client = BarcodeStandIn.Client ();

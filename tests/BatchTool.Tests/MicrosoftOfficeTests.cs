@@ -190,6 +190,55 @@ namespace BatchTool.Tests
 		}
 
 		[Fact]
+		public void ExcelLoadDocumentReadsBackACreatedTableAndPadsGapsByTheWholeColumnName()
+		{
+			using (var runner = new BatchToolRunner ())
+			{
+				using (var document = SpreadsheetDocument.Create (runner.Path ("gaps.xlsx"), SpreadsheetDocumentType.Workbook))
+				{
+					var workbook = document.AddWorkbookPart ();
+					workbook.Workbook = new S.Workbook (new S.Sheets ());
+					MicrosoftOfficeTests.AddSheet (workbook, "Gaps",
+						new S.Row (new S.Cell { CellReference = "A1", CellValue = new S.CellValue ("1") }, new S.Cell { CellReference = "B1", StyleIndex = 1 }),
+						new S.Row (new S.Cell { CellReference = "AB2", CellValue = new S.CellValue ("2") }));
+				}
+
+				var result = runner.Run (
+					"Set data = Smith,\"Smith & Co, Ltd\"{\\n}a,b\n" +
+					"MicrosoftOfficeExcelCreateDocument book.xlsx, {data}\n" +
+					"MicrosoftOfficeExcelLoadDocument book.xlsx, table\n" +
+					"MicrosoftOfficeExcelLoadDocument gaps.xlsx, gaps\n" +
+					"Echo {table}\n" +
+					"Echo {gaps}\n");
+
+				Assert.Equal ("", result.Error);
+				Assert.Equal ("Smith\tSmith & Co, Ltd\na\tb\n1\t\n" + new string ('\t', 27) + "2\n", result.Output);
+			}
+		}
+
+		[Fact]
+		public void WordPrintsAnAlreadyOpenDocumentAgain()
+		{
+			using (var runner = new BatchToolRunner ())
+			{
+				MicrosoftOfficeTests.WriteDocx (runner.Path ("a.docx"), new W.Paragraph (new W.Run (new W.Text ("A"))));
+				MicrosoftOfficeTests.WriteDocx (runner.Path ("b.docx"), new W.Paragraph (new W.Run (new W.Text ("B"))));
+
+				var script = runner.Write ("script.bat",
+					"MicrosoftOfficeWordSetPrinter P1\n" +
+					"MicrosoftOfficeWordPrintDocument " + runner.Path ("a.docx") + "\n" +
+					"MicrosoftOfficeWordSetPrinter P2\n" +
+					"MicrosoftOfficeWordPrintDocument " + runner.Path ("b.docx") + "\n" +
+					"MicrosoftOfficeWordSetPrinter P3\n" +
+					"MicrosoftOfficeWordPrintDocument " + runner.Path ("a.docx") + "\n");
+				var result = runner.RunFile (script, new Dictionary<string, string> { { "WORD_SPOOL_FOLDER", runner.Path ("spool") } });
+
+				Assert.Equal ("", result.Error);
+				Assert.Equal (new[] { "a.docx", "b.docx", "a.docx" }, new[] { "P1", "P2", "P3" }.Select (p => Path.GetFileName (Directory.GetFiles (runner.Path (Path.Combine ("spool", p))).Single ())));
+			}
+		}
+
+		[Fact]
 		public void WordExportsAPdfAndPrintsIntoTheSelectedPrintersSpoolFolder()
 		{
 			using (var runner = new BatchToolRunner ())

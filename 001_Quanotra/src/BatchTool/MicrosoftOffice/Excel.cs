@@ -129,12 +129,11 @@ namespace Quanotra.BatchTool.MicrosoftOffice
 
 							var cellValue = GetCellValue(document, cell);
 
-							// Matches on prefix only, so with the reference "AB3" the expected "A"
-							// already matches and no gap is filled; gaps are only padded while the
-							// letters differ from the start of the reference, and a cell whose
-							// column never comes up would loop until three letters are passed and
-							// NotSupportedException is thrown.
-							while (!cell.CellReference.Value.StartsWith(expectedColumnName))
+							// A cell without a reference takes the next column; otherwise the gap
+							// up to the letter part of its reference, e.g. "AB" of "AB3", is padded.
+							// A cell whose column never comes up would loop until three letters are
+							// passed and NotSupportedException is thrown.
+							while (cell.CellReference != null && cell.CellReference.Value.TrimEnd("0123456789".ToCharArray()) != expectedColumnName)
 							{
 								rowData.Add("");
 								expectedColumnName = GetNextColumn(expectedColumnName);
@@ -208,9 +207,9 @@ namespace Quanotra.BatchTool.MicrosoftOffice
 		public static string GetCellValue(SpreadsheetDocument document, Cell cell)
 		{
 			SharedStringTablePart stringTablePart = document.WorkbookPart.SharedStringTablePart;
-			// Assumes every cell has a CellValue; a cell without one, such as an inline-string
-			// cell, is not handled here.
-			string value = cell.CellValue.InnerXml;
+			// An inline-string cell holds its text in InlineString; a cell with neither, such as a
+			// formatted empty cell, gives "".
+			string value = cell.CellValue?.InnerText ?? cell.InlineString?.InnerText ?? "";
 
 			if (cell.DataType != null && cell.DataType.Value == CellValues.SharedString)
 			{

@@ -108,8 +108,9 @@ namespace Quanotra.BatchTool.MicrosoftOffice
             }
 
 
-            // PrintOut is called on the application, not on doc, so it prints Word's active
-            // document.
+            // PrintOut is called on the application and prints Word's active document, so doc is
+            // made the active one first.
+            doc.Activate();
             this.application.PrintOut(
                 ref missing, ref missing, ref missing, ref missing,
                 ref missing, ref missing, ref missing, ref missing,
