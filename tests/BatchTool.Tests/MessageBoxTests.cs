@@ -63,15 +63,24 @@ namespace BatchTool.Tests
 		}
 
 		[Fact]
-		public void InheritOwnerWindowNeedsWindowsAndFailsWithAnErrorReport()
+		public void AfterInheritOwnerWindowTheBoxIsShownAndTheScriptGoesOn()
 		{
 			using (var runner = new BatchToolRunner ())
 			{
-				var result = runner.Run ("Echo before\nInheritOwnerWindow\nEcho after\n");
+				var id = Guid.NewGuid ().ToString ("N");
+				var script = runner.Write ("script.bat",
+					"InheritOwnerWindow\n" +
+					"MessageBoxYesNo \"Go on?\", \"Owner " + id + "\", Question, answer\n" +
+					"Echo {answer}\n");
+				var process = BatchToolRunner.Start (runner.Folder, script, null);
 
-				Assert.Equal ("before\n", result.Output);
-				Assert.StartsWith ("Error: CreateToolhelp32Snapshot", result.Error);
-				Assert.EndsWith (" in " + runner.Path ("script.bat") + ", line 2\n", result.Error);
+				using (new Killer (process))
+				{
+					MessageBoxTests.Answer (process, "Owner " + id, "y");
+
+					Assert.True (process.WaitForExit (30000));
+					Assert.Equal ("Yes\n", process.StandardOutput.ReadToEnd ());
+				}
 			}
 		}
 
