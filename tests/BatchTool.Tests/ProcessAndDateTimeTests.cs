@@ -19,7 +19,9 @@ namespace BatchTool.Tests
 			using (var runner = new BatchToolRunner ())
 			{
 				runner.Write ("record.sh", "#!/bin/sh\necho \"$1\" > \"$(dirname \"$0\")/$1.txt\"\n");
-				Process.Start ("chmod", "+x " + runner.Path ("record.sh")).WaitForExit ();
+				// A .ticket file goes to Process.Start as any other file; an executable one is run.
+				runner.Write ("a.ticket", "#!/bin/sh\necho ticket > \"$(dirname \"$0\")/ticket.txt\"\n");
+				Process.Start ("chmod", "+x " + runner.Path ("record.sh") + " " + runner.Path ("a.ticket")).WaitForExit ();
 
 				var result = runner.Run (
 					"StartAndWaitForExit /bin/sleep, 2, 0.3\n" +
@@ -29,7 +31,8 @@ namespace BatchTool.Tests
 					"Start ./record.sh, two\n" +
 					"Start ./record.sh, three, shared:pid\n" +
 					"Echo {shared:pid}\n" +
-					"Start ./record.sh\n");
+					"Start ./record.sh\n" +
+					"Start ./a.ticket\n");
 
 				var lines = result.Output.Split ('\n');
 
@@ -38,7 +41,7 @@ namespace BatchTool.Tests
 				Assert.Equal ("1 waited", lines[1]);
 				Assert.True (int.Parse (lines[2], CultureInfo.InvariantCulture) > 0);
 
-				foreach (var name in new[] { "two", "three", "" })
+				foreach (var name in new[] { "two", "three", "", "ticket" })
 				{
 					var path = runner.Path (name + ".txt");
 
@@ -49,28 +52,6 @@ namespace BatchTool.Tests
 
 					Assert.Equal (name + "\n", File.ReadAllText (path));
 				}
-			}
-		}
-
-		[Fact]
-		public void StartHandsATicketFileToTheSystemAsAnyOtherFile()
-		{
-			using (var runner = new BatchToolRunner ())
-			{
-				// An executable file is run by Process.Start under Mono, whatever its extension.
-				runner.Write ("a.ticket", "#!/bin/sh\necho ticket > \"$(dirname \"$0\")/ticket.txt\"\n");
-				Process.Start ("chmod", "+x " + runner.Path ("a.ticket")).WaitForExit ();
-
-				var result = runner.Run ("Start ./a.ticket\n");
-				var path = runner.Path ("ticket.txt");
-
-				for (int i = 0; i < 100 && !(File.Exists (path) && File.ReadAllText (path) == "ticket\n"); i++)
-				{
-					Thread.Sleep (100);
-				}
-
-				Assert.Equal ("", result.Error);
-				Assert.Equal ("ticket\n", File.ReadAllText (path));
 			}
 		}
 
