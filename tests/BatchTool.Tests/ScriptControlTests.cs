@@ -277,6 +277,18 @@ namespace BatchTool.Tests
 		}
 
 		[Fact]
+		public void OnErrorRetryOfAFailedCallGoesBackToTheCaller()
+		{
+			using (var runner = new BatchToolRunner ())
+			{
+				runner.Write ("sub.bat", "Set tries = {tries}x\nIf {tries} == x : Echo {missing}\nEcho sub done\n");
+				var result = runner.Run ("Set tries = \"\"\nSet OnErrorRetry = 1\nCall sub.bat\nEcho back\n");
+
+				Assert.Equal ("sub done\nback\n", result.Output);
+			}
+		}
+
+		[Fact]
 		public void VersionTestComparesTheProgramVersionPartByPart()
 		{
 			using (var runner = new BatchToolRunner ())

@@ -620,6 +620,7 @@ namespace Quanotra.BatchTool
 		private void InvokeMethod(MethodInfo info, Executor executor, object[] tokens)
 		{
 			int delay = 0;
+			var context = this.context;
 
 			// retry stays null until the first failure, so OnErrorRetry and OnErrorDelay are read
 			// only once per call. For example, OnErrorRetry=3 allows 4 attempts in total.
@@ -659,6 +660,7 @@ namespace Quanotra.BatchTool
 						System.Threading.Thread.Sleep (delay);
 
 						retry = retry - 1;
+						this.context = context;
 						continue;
 					}
 					else
