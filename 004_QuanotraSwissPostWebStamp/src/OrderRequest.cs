@@ -46,15 +46,14 @@ namespace Quanotra.SwissPost.WebStamp
 
         /// <summary>
         /// The image is re-encoded into the given format. Any exception, such as a missing file or
-        /// an unsupported format, is swallowed, and the image set before stays in place. The loaded
-        /// Image is never disposed, so the file can stay locked.
+        /// an unsupported format, reaches the caller, and the image set before stays in place. The
+        /// loaded Image is disposed, so the file is not left locked.
         /// </summary>
         public void SetImage(string path, System.Drawing.Imaging.ImageFormat format)
         {
             try
             {
-                var image = System.Drawing.Image.FromFile(path);
-
+                using (var image = System.Drawing.Image.FromFile(path))
                 using (var ms = new MemoryStream())
                 {
                     image.Save(ms, format);
@@ -63,6 +62,7 @@ namespace Quanotra.SwissPost.WebStamp
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
