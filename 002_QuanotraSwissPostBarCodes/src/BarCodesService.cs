@@ -113,15 +113,14 @@ namespace Quanotra.SwissPost.BarCodes
 			};
 
 			ReadBasicServicesResponse response = null;
-			// Any transport or service fault is swallowed here and returned as an empty list,
-			// unlike the other Read methods, which let exceptions propagate.
+			// Any transport or service fault reaches the caller, as in the other Read methods.
 			try
 			{
 				response = webserviceClient.ReadBasicServices(request);
 			}
 			catch
 			{
-				return new BasicService[] { };
+				throw;
 			}
 
 
