@@ -19,7 +19,8 @@ namespace Quanotra.Mail
     {
         public GenericStore(string ftpDirName, string defaultExt)
         {
-            this.ftpClient = new FtpClient("ftp.store.example", "ticket", "<ftp-password>");
+            // The FTP password is a setting of the machine, not part of the code.
+            this.ftpClient = new FtpClient("ftp.store.example", "ticket", Environment.GetEnvironmentVariable("QUANOTRA_STORE_FTP_PASSWORD"));
 
             this.ftpDirName = ftpDirName;
 
@@ -52,10 +53,16 @@ namespace Quanotra.Mail
                     try
                     {
                         this.ftpClient.Login();
-                        this.ftpClient.ChangeDir("/web/" + this.ftpDirName);
-                        this.ftpClient.BinaryMode = true;
-                        this.ftpClient.Upload(id);
-                        this.ftpClient.Close();
+                        try
+                        {
+                            this.ftpClient.ChangeDir("/web/" + this.ftpDirName);
+                            this.ftpClient.BinaryMode = true;
+                            this.ftpClient.Upload(id);
+                        }
+                        finally
+                        {
+                            this.ftpClient.Close();
+                        }
                     }
                     finally
                     {
@@ -87,11 +94,16 @@ namespace Quanotra.Mail
 
             this.ftpClient.Login();
 
-            this.ftpClient.ChangeDir("/web/" + this.ftpDirName);
+            try
+            {
+                this.ftpClient.ChangeDir("/web/" + this.ftpDirName);
 
-            this.ftpClient.DeleteFile(id);
-
-            this.ftpClient.Close();
+                this.ftpClient.DeleteFile(id);
+            }
+            finally
+            {
+                this.ftpClient.Close();
+            }
         }
 
         /// <summary>

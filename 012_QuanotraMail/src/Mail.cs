@@ -83,9 +83,8 @@ namespace Quanotra.Mail
 
         public void DefineBody(string body)
         {
-            // The plain-text view uses the platform default encoding, not the UTF-8 used for
-            // headers and the HTML view.
-            var view = AlternateView.CreateAlternateViewFromString(body, System.Text.Encoding.Default, "text/plain");
+            // The plain-text view uses the UTF-8 used for headers and the HTML view.
+            var view = AlternateView.CreateAlternateViewFromString(body, this.encoding, "text/plain");
 
             this.message.AlternateViews.Add(view);
         }
@@ -485,6 +484,7 @@ namespace Quanotra.Mail
         public void Dispose()
         {
             this.Close();
+            this.client.Dispose();
         }
 
         private void Close()

@@ -77,7 +77,7 @@ namespace Quanotra.Mail
 			// The text is the message Body, the first alternative before any HTML view: Mono's
 			// SmtpClient drops the section start of body-less alternate views beside attachments.
 			this.message.Body = body;
-			this.message.BodyEncoding = Encoding.Default;
+			this.message.BodyEncoding = this.encoding;
 		}
 
 		public void DefineHtmlBody(Stream stream)
@@ -498,6 +498,7 @@ namespace Quanotra.Mail
 		public void Dispose()
 		{
 			this.Close ();
+			this.client.Dispose ();
 		}
 
 		private void Close()

@@ -32,10 +32,17 @@ namespace Quanotra.Mail.Corporate
             this.FooterHtml = footer;
         }
 
-        public void SendUsingCorporateTemplate()
+        public bool SendUsingCorporateTemplate()
         {
             var headerImagePath = this.PrepareTitleHeaderImage(this.Title, this.Date);
-            this.SendMail(headerImagePath);
+            try
+            {
+                return this.SendMail(headerImagePath);
+            }
+            finally
+            {
+                File.Delete(headerImagePath);
+            }
         }
 
         private bool SendMail(string headerImagePath)
@@ -76,17 +83,19 @@ namespace Quanotra.Mail.Corporate
 
         private string PrepareTitleHeaderImage(string title, string subTitle)
         {
-            Image img = Image.FromFile(@"CorporateEmail\images\headerbg.png");
-            using (Graphics gfx = Graphics.FromImage(img))
+            using (Image img = Image.FromFile(@"CorporateEmail\images\headerbg.png"))
             {
-                Font titleFont    = new Font("Arial", 28, FontStyle.Bold);
-                Font subTitleFont = new Font("Arial", 16, FontStyle.Bold);
-                gfx.DrawString(title,    titleFont,    Brushes.Black, new PointF(4, 8));
-                gfx.DrawString(subTitle, subTitleFont, Brushes.Black, new PointF(8, 40));
+                using (Graphics gfx = Graphics.FromImage(img))
+                using (Font titleFont    = new Font("Arial", 28, FontStyle.Bold))
+                using (Font subTitleFont = new Font("Arial", 16, FontStyle.Bold))
+                {
+                    gfx.DrawString(title,    titleFont,    Brushes.Black, new PointF(4, 8));
+                    gfx.DrawString(subTitle, subTitleFont, Brushes.Black, new PointF(8, 40));
+                }
+                string path = Path.GetTempFileName();
+                img.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+                return path;
             }
-            string path = Path.GetTempFileName();
-            img.Save(path, System.Drawing.Imaging.ImageFormat.Png);
-            return path;
         }
 
         private string PrepareHtml(string title, string date, string body, string footer, string email)
