@@ -1,4 +1,6 @@
+using System.Threading;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 using Quanotra.BatchTool.SwissPostWebServices;
 using Quanotra.SwissPost.Barcode;
 using Xunit;
@@ -27,6 +29,30 @@ namespace BatchTool.Tests
 
 			Assert.False (BarcodeSelectionFormTest.Check (service, records, "", out status));
 			Assert.Equal ("Aucun code spécifié", status);
+		}
+
+		[Fact]
+		public void ClosingTheDialogWhileItsCheckReportsBackDoesNotHang()
+		{
+			BarcodeService service = BarcodeStandIn.Service ();
+			BarCodeServiceRecord[] records = BarcodeExample.Program.ReadCatalogue (service);
+
+			var thread = new Thread (() =>
+			{
+				using (var form = new BarCodeWebServiceSelectionForm (records, false))
+				{
+					form.BarCodeWebService = new BarCodeWebService (service, LabelSize.A6);
+					form.ServiceCodes = "PRI SI";
+					// The UI thread is busy while the check ends and reports back; then the dialog closes.
+					form.Shown += (sender, e) => { Thread.Sleep (5000); form.Close (); };
+					form.ShowDialog ();
+				}
+			});
+			thread.IsBackground = true;
+			thread.SetApartmentState (ApartmentState.STA);
+			thread.Start ();
+
+			Assert.True (thread.Join (60000));
 		}
 
 		/// <summary>

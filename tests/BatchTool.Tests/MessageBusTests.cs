@@ -93,17 +93,19 @@ namespace BatchTool.Tests
 		}
 
 		[Fact]
-		public void ABadIdentityOrAnUnknownMacroStopsTheVerb()
+		public void ABadIdentityABadLastSerialIdOrAnUnknownMacroStopsTheVerb()
 		{
 			using (var runner = new BatchToolRunner ())
 			{
 				var script =
 					"IgnoreError BusSetMessageAsReplyTo answer, 0123\n" +
 					"Echo {Error}\n" +
+					"IgnoreError BusWaitForMessages bus.test, id, Missing, first\n" +
+					"Echo {Error}\n" +
 					"IgnoreError BusWaitForMessages bus.test, id, Missing\n" +
 					"Echo {Error}\n";
 
-				Assert.Equal ("Invalid identity specified\nMissing is not a macro", string.Join ("\n", MessageBusTests.Listen (runner, script, "macro")));
+				Assert.Equal ("Invalid identity specified\nInput string was not in a correct format.\nMissing is not a macro", string.Join ("\n", MessageBusTests.Listen (runner, script, "macro")));
 			}
 		}
 

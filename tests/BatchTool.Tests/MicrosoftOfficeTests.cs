@@ -144,10 +144,14 @@ namespace BatchTool.Tests
 					"Set data = a,b{\\n}c,d\n" +
 					"MicrosoftOfficeExcelCreateDocument report.xlsx, {data}\n" +
 					"MicrosoftOfficeExcelGetSheetNames report.xlsx, names\n" +
+					"Echo {names}\n" +
+					"MicrosoftOfficeExcelCreateDocument quarterly-report-[draft]-for-the-board.xlsx, {data}\n" +
+					"MicrosoftOfficeExcelGetSheetNames quarterly-report-[draft]-for-the-board.xlsx, names\n" +
 					"Echo {names}\n");
 
 				Assert.Equal ("", result.Error);
-				Assert.Equal ("report\n", result.Output);
+				// A sheet name takes at most 31 characters, and no [ or ].
+				Assert.Equal ("report\nquarterly-report-_draft_-for-th\n", result.Output);
 
 				using (var document = SpreadsheetDocument.Open (runner.Path ("report.xlsx"), false))
 				{

@@ -74,8 +74,8 @@ namespace Quanotra.BatchTool
                 Process process = ParentProcess.GetParentProcess();
 
                 // HasExited is checked first because the main window handle of an exited process
-                // cannot be read.
-                if (!process.HasExited)
+                // cannot be read; without a parent there is no handle.
+                if (process != null && !process.HasExited)
                 {
                     IntPtr handle = process.MainWindowHandle;
 
@@ -212,11 +212,17 @@ namespace Quanotra.BatchTool
                 }
                 while (parentProcessId == 0 && Process32Next(snapShotHandle, ref entry));
 
-                // When no parent id is found nothing is cached, so the next call takes a fresh
-                // snapshot.
+                // When no parent id is found, or the parent has already exited, nothing is cached,
+                // so the next call takes a fresh snapshot.
                 if (parentProcessId > 0)
                 {
-                    ParentProcess.cachedParentProcess = Process.GetProcessById(parentProcessId);
+                    try
+                    {
+                        ParentProcess.cachedParentProcess = Process.GetProcessById(parentProcessId);
+                    }
+                    catch (ArgumentException)
+                    {
+                    }
                 }
             }
 

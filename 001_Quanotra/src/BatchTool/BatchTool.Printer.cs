@@ -169,9 +169,9 @@ namespace Quanotra.BatchTool
 
         public string ShowSelectionDialog()
         {
-            Form form = new Form();
+            using Form form = new Form();
 
-            PrintDialog printDialog = new PrintDialog
+            using PrintDialog printDialog = new PrintDialog
             {
                 Document = this.document,
                 AllowCurrentPage = false,
@@ -240,15 +240,12 @@ namespace Quanotra.BatchTool
         }
 
         /// <summary>
-        /// GDI+ needs the source stream for the life of the image, so an image returned after the
-        /// stream is disposed may fail when drawn.
+        /// GDI+ needs the source stream for the life of the image, so the stream is left open.
         /// </summary>
         public static System.Drawing.Image LoadImage(System.Byte[] data)
         {
-            using (MemoryStream ms = new MemoryStream(data))
-            {
-                return System.Drawing.Image.FromStream(ms);
-            }
+            MemoryStream ms = new MemoryStream(data);
+            return System.Drawing.Image.FromStream(ms);
         }
 
         public void Dispose()
@@ -316,7 +313,7 @@ namespace Quanotra.BatchTool
                 }
 
                 var lines = this.text.Split(new char[] { '\n' });
-                var format = new StringFormat(StringFormat.GenericTypographic);
+                using var format = new StringFormat(StringFormat.GenericTypographic);
                 // NoWrap with word trimming makes MeasureString report how many characters fit on
                 // one line; the rest is drawn on following lines.
                 format.FormatFlags = StringFormatFlags.MeasureTrailingSpaces | StringFormatFlags.NoWrap;

@@ -471,7 +471,7 @@ namespace Quanotra.BatchTool
             public bool Contains(KeyValuePair<string, object> item)
             {
                 object value;
-                return this.TryGetValue (item.Key, out value) && value == item.Value;
+                return this.TryGetValue (item.Key, out value) && object.Equals (value, item.Value);
             }
 
             public void CopyTo(KeyValuePair<string, object>[] array, int arrayIndex)
@@ -868,7 +868,7 @@ namespace Quanotra.BatchTool
         /// </summary>
         private static void Execute(string file, string commandLine, out string output, out string errors)
         {
-            var p = new System.Diagnostics.Process ();
+            using var p = new System.Diagnostics.Process ();
 
             p.StartInfo.FileName = file;
             p.StartInfo.Arguments = commandLine;

@@ -110,7 +110,7 @@ namespace Quanotra.BatchTool
 					return null;
 				}
 
-				return new Context(context.engine, context.fileName, Clone(context.caller), context.lines, context.lineNumber);
+				return new Context(context.engine, context.fileName, Clone(context.caller), context.lines, context.lineNumber) { Macro = context.Macro };
 			}
 
 
@@ -167,6 +167,7 @@ namespace Quanotra.BatchTool
 			catch (ExitException)
 			{
 				Console.WriteLine ("Exited.");
+				engine.CleanUp ();
 				Environment.Exit (0);
 			}
 			catch (Exception ex)
@@ -272,10 +273,10 @@ namespace Quanotra.BatchTool
 				message = engine.localVariables["OnErrorMessageBox"];
 
 				// %0 in the message text stands for the exception message and is replaced before
-				// variable substitution runs.
+				// variable substitution runs; its braces are doubled, so substitution keeps them.
 				if (message.Contains ("%0"))
 				{
-					message = message.Replace ("%0", ex.Message);
+					message = message.Replace ("%0", ex.Message.Replace ("{", "{{").Replace ("}", "}}"));
 				}
 
 				engine.localVariables.TryGetValue ("OnErrorMessageBoxCaption", out caption);

@@ -275,6 +275,11 @@ namespace Quanotra.BatchTool
 						System.Console.Out.WriteLine("Warning, could not send message :");
 						System.Console.Out.WriteLine(ex.Message);
 						hasFailed = true;
+
+						if (i == 59)
+						{
+							throw;
+						}
 					}
 				}
 			}
@@ -463,7 +468,7 @@ namespace Quanotra.BatchTool
 					}
 					catch(Exception ex)
 					{
-						if(ex is ArgumentException)
+						if(ex is ArgumentException || ex is FormatException || ex is OverflowException)
 						{
 							throw; // stop !
 						}

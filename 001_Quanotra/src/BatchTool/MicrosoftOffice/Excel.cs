@@ -242,12 +242,14 @@ namespace Quanotra.BatchTool.MicrosoftOffice
 				using (SpreadsheetDocument excelDoc = SpreadsheetDocument.Create(documentPath, SpreadsheetDocumentType.Workbook))
 				{
 					// The sheet is named after the file without its last extension, e.g.
-					// "report.v2.xlsx" gives "report.v2".
+					// "report.v2.xlsx" gives "report.v2"; a sheet name takes at most 31 characters
+					// and none of : \ / ? * [ ], which become _.
 					string fileName = new FileInfo(documentPath).Name;
 					if (fileName.Contains('.'))
 					{
 						fileName = fileName.Substring(0, fileName.LastIndexOf('.'));
 					}
+					fileName = new string(fileName.Select(c => ":\\/?*[]".IndexOf(c) < 0 ? c : '_').Take(31).ToArray());
 					WorkbookPart workbookpart1 = excelDoc.AddWorkbookPart();
 					WorksheetPart worksheetPart1 = workbookpart1.AddNewPart<WorksheetPart>();
 					// The sheet gets one row with one empty inline-string cell as a placeholder;

@@ -703,10 +703,13 @@ namespace Quanotra.BatchTool.MicrosoftOffice
 			else if (!string.IsNullOrEmpty(element))
 			{
 				// The argument is a colour name as accepted by Color.FromName, after lowercasing,
-				// and is stored as RGB hex.
+				// and is stored as RGB hex; an unknown or missing name is a format error.
 				var color = Color.FromName(argument);
 
-				return ColorSettings.FromColor(ColorSettings.ColorMode.Change, color);				
+				if (color.IsKnownColor)
+				{
+					return ColorSettings.FromColor(ColorSettings.ColorMode.Change, color);
+				}
 			}
 
 
@@ -853,7 +856,7 @@ namespace Quanotra.BatchTool.MicrosoftOffice
 
 				var styleValue = ExtractBorderStyle(prefix, element, arguments[1]);
 				var width = ExtractBorderWidth(prefix, element, arguments[2]);
-				var color = ExtractBorderColor(arguments[3]);
+				var color = ExtractBorderColor(prefix, element, arguments[3]);
 
 				return new BorderSettings(modeValue, styleValue, width, color);
 			}
@@ -913,12 +916,17 @@ namespace Quanotra.BatchTool.MicrosoftOffice
 		}
 
 
-		private ColorSettings ExtractBorderColor(string colorArgument)
+		private ColorSettings ExtractBorderColor(string prefix, string element, string colorArgument)
 		{
-			// We don't need a prefix or element as FromName is a lot less strict that FromArgb
 			var color = Color.FromName(colorArgument); 
 
-			return ColorSettings.FromColor(ColorSettings.ColorMode.Change, color);
+			if (color.IsKnownColor)
+			{
+				return ColorSettings.FromColor(ColorSettings.ColorMode.Change, color);
+			}
+
+
+			throw GetFormatException(prefix, element);
 		}
 
 
@@ -943,7 +951,10 @@ namespace Quanotra.BatchTool.MicrosoftOffice
 			{
 				var color = Color.FromName(argument);
 
-				return ColorSettings.FromColor(ColorSettings.ColorMode.Change, color);				
+				if (color.IsKnownColor)
+				{
+					return ColorSettings.FromColor(ColorSettings.ColorMode.Change, color);
+				}
 			}
 
 

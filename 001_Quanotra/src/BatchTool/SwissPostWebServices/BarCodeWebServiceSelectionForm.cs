@@ -120,7 +120,7 @@ namespace Quanotra.BatchTool.SwissPostWebServices
 		{
 			base.OnHandleCreated(e);
 			// The first check starts only once the handle exists, because the worker reports back
-			// through Invoke.
+			// through BeginInvoke.
 			this.OnServiceCodesChanged();
 		}
 
@@ -603,7 +603,7 @@ namespace Quanotra.BatchTool.SwissPostWebServices
 				EvnoRix.WebServiceBarcode.Client.ValidationResponse result = null;
 
 				// Only the first check of the form waits 250 ms before calling the service.
-				if (this.form.asyncRunCounter++ == 0)
+				if (Interlocked.Increment(ref this.form.asyncRunCounter) == 1)
 				{
 					Thread.Sleep(250);
 				}
@@ -629,7 +629,9 @@ namespace Quanotra.BatchTool.SwissPostWebServices
 							this.form.textBoxStatus.Text = !validForm ? "Combinaison de prestations valide." : resultError.Replace("\n", "\n\n");
 							this.form.textBoxStatus.BackColor = validForm ? ColorRed : ColorGreen;
 						};
-						this.form.Invoke(action);
+						// BeginInvoke does not wait for the UI thread, which may itself be waiting
+						// for this lock in OnFormClosed.
+						this.form.BeginInvoke(action);
 						this.form.asyncThread = null;
 					}
 				}

@@ -184,8 +184,10 @@ namespace Quanotra.BatchTool.SwissPostWebServices
 				else
 				{
 					// Non-PDF stamps are decoded into an Image and saved through it.
-					var img = WebStampWebService.BytesToImage (stamp.PrintData);
-					img.Save (filename);
+					using (var img = WebStampWebService.BytesToImage (stamp.PrintData))
+					{
+						img.Save (filename);
+					}
 				}
 			}
 		}
@@ -380,11 +382,11 @@ namespace Quanotra.BatchTool.SwissPostWebServices
 
 		private static Image BytesToImage(Byte[] bytes)
 		{
-			using (MemoryStream ms = new MemoryStream (bytes, 0, bytes.Length))
-			{
-				ms.Write (bytes, 0, bytes.Length);
-				return Image.FromStream (ms);
-			}
+			// GDI+ reads the stream for the life of the image, so it stays open, read from its start.
+			MemoryStream ms = new MemoryStream (bytes, 0, bytes.Length);
+			ms.Write (bytes, 0, bytes.Length);
+			ms.Position = 0;
+			return Image.FromStream (ms);
 		}
 	}
 }
