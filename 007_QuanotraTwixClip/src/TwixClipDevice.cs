@@ -73,6 +73,9 @@ namespace Quanotra.TwixClip
 					{
 						break;
 					}
+
+					// Closes the handle that opened, if any, before the next id replaces it.
+					this.Dispose (true);
 				}
 			}
 		}
@@ -95,7 +98,8 @@ namespace Quanotra.TwixClip
 			private set
 			{
 				// A new value must be seen on two consecutive sets before it is accepted and the
-				// change event fires; a single differing reading is only remembered.
+				// change event fires; a single differing reading is only remembered, and a reading
+				// equal to the current state forgets it.
 				if (this.telephoneLineState != value)
 				{
 					if (this.telephoneLineStateX == value)
@@ -110,6 +114,10 @@ namespace Quanotra.TwixClip
 					{
 						this.telephoneLineStateX = value;
 					}
+				}
+				else
+				{
+					this.telephoneLineStateX = value;
 				}
 			}
 		}
@@ -139,6 +147,10 @@ namespace Quanotra.TwixClip
 					{
 						this.telephoneHookStateX = value;
 					}
+				}
+				else
+				{
+					this.telephoneHookStateX = value;
 				}
 			}
 		}

@@ -86,8 +86,8 @@ namespace Quanotra.TwixClip
 
 		public void AutoDial(string number)
 		{
-			this.dialNumber  = number;
 			this.autoDialing = true;
+			this.dialNumber  = number;
 		}
 
 
@@ -106,6 +106,15 @@ namespace Quanotra.TwixClip
 				this.abortThread = true;
 				this.deviceThread.Join (5000);
 				this.deviceThread = null;
+
+				lock (this.exclusion)
+				{
+					if (this.autoDialer != null)
+					{
+						this.autoDialer.Dispose ();
+						this.autoDialer = null;
+					}
+				}
 			}
 		}
 
@@ -394,11 +403,18 @@ namespace Quanotra.TwixClip
 
 			/// <summary>
 			/// Runs on the timer or the device thread; the lock and the identity check make sure
-			/// only the manager's current dialer reference is cleared.
+			/// only the manager's current dialer reference is cleared. A device that failed or was
+			/// disposed meanwhile is not hung up here; that is left to the device thread.
 			/// </summary>
 			private void HangUpAndDispose()
 			{
-				this.device.DisconnectAfterDial ();
+				try
+				{
+					this.device.DisconnectAfterDial ();
+				}
+				catch (System.Exception)
+				{
+				}
 				lock (this.manager.exclusion)
 				{
 					if (this.manager.autoDialer == this)

@@ -201,8 +201,8 @@ namespace Quanotra.TwixClip
 			}
 			else if (phone.StartsWith("01"))
 			{
-				// National number
-				area = "041";
+				// Old Zurich number, whose area 01 became 044
+				area = "044";
 				phone = phone.Substring(2);
 			}
 			else if (phone.StartsWith("1"))

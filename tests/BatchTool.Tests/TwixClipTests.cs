@@ -70,6 +70,8 @@ namespace BatchTool.Tests
 			Assert.Equal (new[] { "044", "1234567" }, new[] { area, phone });
 			Assert.True (TwixTel.NormalizePhoneNumber ("0041 79 123 45 67", out area, out phone));
 			Assert.Equal (new[] { "079", "1234567" }, new[] { area, phone });
+			Assert.True (TwixTel.NormalizePhoneNumber ("01 234 56 78", out area, out phone));
+			Assert.Equal (new[] { "044", "2345678" }, new[] { area, phone });
 			Assert.False (TwixTel.NormalizePhoneNumber ("+49 30 1234", out area, out phone));
 			Assert.Equal (new[] { "0049", "301234" }, new[] { area, phone });
 			Assert.False (TwixTel.NormalizePhoneNumber ("001 212 555 1234", out area, out phone));
