@@ -19,18 +19,21 @@ namespace Quanotra.Messaging
 
 		private void Initialize()
 		{
-			if (this.factory == null)
+			lock (this.factoryLock)
 			{
-				var endpointAddress = new EndpointAddress (this.Address);
-				var binding = this.Binding;
-
-				this.factory = new ChannelFactory<T> (binding, endpointAddress);
-				
-				if (this.ClientCredential != null)
+				if (this.factory == null)
 				{
-					// Windows credentials are set on the factory, so every channel it creates uses
-					// them.
-					this.factory.Credentials.Windows.ClientCredential = this.ClientCredential;
+					var endpointAddress = new EndpointAddress (this.Address);
+					var binding = this.Binding;
+
+					this.factory = new ChannelFactory<T> (binding, endpointAddress);
+					
+					if (this.ClientCredential != null)
+					{
+						// Windows credentials are set on the factory, so every channel it creates
+						// uses them.
+						this.factory.Credentials.Windows.ClientCredential = this.ClientCredential;
+					}
 				}
 			}
 		}
@@ -67,8 +70,8 @@ namespace Quanotra.Messaging
 			}
 			finally
 			{
-				// Close runs even when the action throws. If Close also fails, that exception
-				// replaces the original one.
+				// Close runs even when the action throws; a channel the failure faulted is aborted
+				// instead, so the original exception is kept.
 				this.CloseService (service);
 			}
 		}
@@ -91,10 +94,19 @@ namespace Quanotra.Messaging
 		private void CloseService(T service)
 		{
 			var channel = service as IChannel;
-			channel.Close ();
+
+			if (channel.State == CommunicationState.Faulted)
+			{
+				channel.Abort ();
+			}
+			else
+			{
+				channel.Close ();
+			}
 		}
 
 
 		private ChannelFactory<T>	factory;
+		private readonly object		factoryLock = new object ();
 	}
 }

@@ -193,14 +193,20 @@ namespace Quanotra.Messaging
 
 			foreach (var subscription in subscriptions)
 			{
-				// An exception thrown by a query or by the callback leaves executingTimerTick set
-				// to true, and every later tick then returns early.
-				foreach (var header in this.GetMessageHeaders (subscription))
+				// A query or callback that throws ends this subscription's poll; the headers it did
+				// not take come again on the next tick.
+				try
 				{
-					if (this.MessageCallback != null)
+					foreach (var header in this.GetMessageHeaders (subscription))
 					{
-						this.MessageCallback (header);
+						if (this.MessageCallback != null)
+						{
+							this.MessageCallback (header);
+						}
 					}
+				}
+				catch
+				{
 				}
 			}
 			

@@ -125,25 +125,29 @@ namespace Quanotra.Messaging
 		public byte[] GetMessageData(MessageHeader messageHeader)
 		{
 			var stream = null as Stream;
+			var target = new MemoryStream ();
 
-			// The channel is closed as soon as Execute returns, while this stream is read after
-			// that.
-			this.Execute (x => stream = x.GetMessageData (messageHeader.Identity.Message));
+			// The stream is read inside Execute, as the channel is closed as soon as Execute
+			// returns.
+			this.Execute (x =>
+			{
+				stream = x.GetMessageData (messageHeader.Identity.Message);
+
+				if (stream != null)
+				{
+					try
+					{
+						Store.CopyStream (stream, target);
+					}
+					finally
+					{
+						stream.Dispose ();
+					}
+				}
+			});
 
 			if (stream != null)
 			{
-				var target = new MemoryStream ();
-
-				try
-				{
-					Store.CopyStream (stream, target);
-				}
-				finally
-				{
-					stream.Dispose ();
-					stream = null;
-				}
-
 				// The whole message is loaded into memory, up to the 128 MiB limit.
 				return target.ToArray ();
 			}
