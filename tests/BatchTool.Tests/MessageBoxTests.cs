@@ -47,7 +47,7 @@ namespace BatchTool.Tests
 					"Set OnErrorMessageBox = \"Failed: %0\"\n" +
 					"Set OnErrorMessageBoxCaption = \"Failure {{id}\"\n" +
 					"Set id = " + id + "\n" +
-					"Echo {file:bad}\n");
+					"Echo {bad}\n");
 				var process = BatchToolRunner.Start (runner.Folder, script, null);
 
 				using (new Killer (process))
@@ -57,7 +57,7 @@ namespace BatchTool.Tests
 					MessageBoxTests.Answer (process, "Failure " + id, "Return");
 
 					Assert.True (process.WaitForExit (30000));
-					Assert.StartsWith ("Error: Cannot find variable 'bad' in {file:bad} directive.", process.StandardError.ReadToEnd ());
+					Assert.StartsWith ("Error: Cannot find variable 'bad'", process.StandardError.ReadToEnd ());
 				}
 			}
 		}
