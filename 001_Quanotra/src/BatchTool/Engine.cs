@@ -822,9 +822,7 @@ namespace Quanotra.BatchTool
 			// events are raised on the root engine.
 			if (name.StartsWith ("shared:"))
 			{
-				Dictionary<string, string> 	shVar = this.sharedVariables;
-
-				lock (shVar)
+				lock (this.sharedVariables)
 				{
 					this.sharedVariables.TryGetValue (name, out oldValue);
 					this.sharedVariables[name] = value;
@@ -840,9 +838,7 @@ namespace Quanotra.BatchTool
 
 			else
 			{
-				Dictionary<string, string> 	lVar = this.localVariables;
-
-				lock (lVar)
+				lock (this.localVariables)
 				{
 					this.localVariables.TryGetValue (name, out oldValue);
 					this.localVariables[name] = value;
