@@ -130,14 +130,14 @@ namespace Quanotra.BatchTool
 			
 			// Exceptions from threads started by ParallelAction arrive here, wrapped in
 			// RethrowException; after reporting, the whole process exits with code 1.
-			AppDomain.CurrentDomain.UnhandledException += delegate(object obj, UnhandledExceptionEventArgs e)
+			AppDomain.CurrentDomain.UnhandledException += delegate(object sender, UnhandledExceptionEventArgs e)
 			{
 				engine.DisplayExceptionInformation (e.ExceptionObject as Exception);
 				Environment.Exit (1);
 		
 			};
 			
-			System.Windows.Forms.Application.ThreadException += delegate(object obj, System.Threading.ThreadExceptionEventArgs e)
+			System.Windows.Forms.Application.ThreadException += delegate(object sender, System.Threading.ThreadExceptionEventArgs e)
 			{
 				engine.DisplayExceptionInformation (e.Exception);
 			};
@@ -739,14 +739,14 @@ namespace Quanotra.BatchTool
 					}
 					else
 					{
-						var vValue = this.GetVariable (varName);
+						var value = this.GetVariable (varName);
 
-						if (vValue == null)
+						if (value == null)
 						{
 							throw new ApplicationException (string.Format ("Cannot find variable '{0}' -- undefined here.", varName));
 						}
 
-						buffer.Append (vValue.Replace ("}", "}}"));
+						buffer.Append (value.Replace ("}", "}}"));
 					}
 
 					text = tail;
