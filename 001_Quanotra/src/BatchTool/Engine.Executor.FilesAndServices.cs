@@ -863,10 +863,10 @@ namespace Quanotra.BatchTool
 			{
 				int bytesReturned = 0;
 				int FSCTL_SET_COMPRESSION = 0x9C040;
-				short num3 = 1;
+				short compressionFormat = 1;
 				using (FileStream stream = System.IO.File.Open(file_name, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None))
 				{
-					DeviceIoControl(stream.SafeFileHandle, FSCTL_SET_COMPRESSION, ref num3, 2, IntPtr.Zero, 0, ref bytesReturned, IntPtr.Zero);
+					DeviceIoControl(stream.SafeFileHandle, FSCTL_SET_COMPRESSION, ref compressionFormat, 2, IntPtr.Zero, 0, ref bytesReturned, IntPtr.Zero);
 				}
 			}
 
@@ -874,10 +874,10 @@ namespace Quanotra.BatchTool
 			{
 				int bytesReturned = 0;
 				int FSCTL_SET_COMPRESSION = 0x9C040;
-				short num3 = 0;
+				short compressionFormat = 0;
 				using (FileStream stream = System.IO.File.Open(file_name, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None))
 				{
-					DeviceIoControl(stream.SafeFileHandle, FSCTL_SET_COMPRESSION, ref num3, 2, IntPtr.Zero, 0, ref bytesReturned, IntPtr.Zero);
+					DeviceIoControl(stream.SafeFileHandle, FSCTL_SET_COMPRESSION, ref compressionFormat, 2, IntPtr.Zero, 0, ref bytesReturned, IntPtr.Zero);
 				}
 			}
 			#endregion Win32 compression routines
