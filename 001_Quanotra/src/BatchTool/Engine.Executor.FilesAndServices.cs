@@ -347,7 +347,7 @@ namespace Quanotra.BatchTool
 			public void BusIsMessageReplyToMe(string messageName, string variable)
 			{
 				Message m;
-				string id = "0";
+				string replyToMe = "0";
 				if (this.busMessages.TryGetValue(messageName, out m))
 				{
 					var sourceIdentity = this.bus.GetSourceIdentity();
@@ -358,14 +358,14 @@ namespace Quanotra.BatchTool
 						{
 							if (reference.Source == sourceIdentity)
 							{
-								id = "1";
+								replyToMe = "1";
 								break;
 							}
 						}
 					}
 				}
 
-				this.engine.SetVariable(variable, id);
+				this.engine.SetVariable(variable, replyToMe);
 			}
 			#endregion BusIsMessageReplyToMe
 
@@ -373,18 +373,18 @@ namespace Quanotra.BatchTool
 			public void BusIsMessageFromMe(string messageName, string variable)
 			{
 				Message m;
-				string id = "0";
+				string fromMe = "0";
 				if (this.busMessages.TryGetValue(messageName, out m))
 				{
 					var sourceIdentity = this.bus.GetSourceIdentity();
 
 					if (m.Header.Identity.Source == sourceIdentity)
 					{
-						id = "1";
+						fromMe = "1";
 					}
 				}
 
-				this.engine.SetVariable(variable, id);
+				this.engine.SetVariable(variable, fromMe);
 			}
 			#endregion BusIsMessageFromMe
 
@@ -692,9 +692,9 @@ namespace Quanotra.BatchTool
 				var info = new FileInfo(path);
 				if (info.Exists)
 				{
-					var LastWriteTime = info.LastWriteTime;
-					this.engine.SetVariable(fileDate, LastWriteTime.ToString("yyyy-MM-dd HH:mm:ss"));
-					GenerateDateTime(LastWriteTime);
+					var lastWriteTime = info.LastWriteTime;
+					this.engine.SetVariable(fileDate, lastWriteTime.ToString("yyyy-MM-dd HH:mm:ss"));
+					GenerateDateTime(lastWriteTime);
 				}
 				else
 				{
