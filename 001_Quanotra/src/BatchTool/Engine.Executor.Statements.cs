@@ -86,15 +86,15 @@ namespace Quanotra.BatchTool
                 controlName = this.engine.SubstVariables (controlName);
                 valueName   = this.engine.SubstVariables (valueName);
 
-                string restoreValueString;
+                string listValue;
                 string restoreControlString;
 
                 // Both names are looked up among local variables only. The list variable must be
                 // local, or the syntax error below is raised.
-                this.engine.localVariables.TryGetValue (valueName, out restoreValueString);
+                this.engine.localVariables.TryGetValue (valueName, out listValue);
                 this.engine.localVariables.TryGetValue (controlName, out restoreControlString);
 
-                if (restoreValueString == null)
+                if (listValue == null)
                 {
                     throw new System.ApplicationException (string.Format ("Cannot find variable '{0}' -- undefined here.", valueName));
                 }
@@ -102,7 +102,7 @@ namespace Quanotra.BatchTool
                 // The list is read once, before the loop, so changing it in the body does not
                 // change the iterations. "a\r\nb" runs the body with "a", then "b", and a trailing
                 // newline adds a final empty item.
-                string[] lines = restoreValueString.Replace ("\r\n", "\n").Split ('\n');
+                string[] lines = listValue.Replace ("\r\n", "\n").Split ('\n');
 
                 try
                 {
@@ -240,14 +240,14 @@ namespace Quanotra.BatchTool
 
                 while (true)
                 {
-                    int openPos = text.IndexOf ('{');
-                    if (openPos < 0)
+                    int pos = text.IndexOf ('{');
+                    if (pos < 0)
                     {
                         break;
                     }
 
-                    string head = text.Substring (0, openPos);
-                    string rest = text.Substring (openPos+1);
+                    string head = text.Substring (0, pos);
+                    string rest = text.Substring (pos+1);
 
                     builder.Append (head);
 
@@ -260,14 +260,14 @@ namespace Quanotra.BatchTool
                     {
                         text = rest;
 
-                        openPos = text.IndexOf ('}');
-                        if (openPos < 0)
+                        pos = text.IndexOf ('}');
+                        if (pos < 0)
                         {
                             throw new System.ApplicationException (string.Format ("Cannot find closing '{0}'.", '}'));
                         }
 
-                        head = text.Substring (0, openPos);
-                        rest = text.Substring (openPos+1);
+                        head = text.Substring (0, pos);
+                        rest = text.Substring (pos+1);
 
                         string groupName = head.Trim (new char[]{ ' ', '{', '}', '\t' });
                         // A name that is not a group of the pattern yields an unsuccessful group,
@@ -483,20 +483,20 @@ namespace Quanotra.BatchTool
             {
                 get
                 {
-                    int count1;
-                    int count2;
+                    int sharedCount;
+                    int localCount;
 
                     lock (this.engine.sharedVariables)
                     {
-                        count1 = this.engine.sharedVariables.Count;
+                        sharedCount = this.engine.sharedVariables.Count;
                     }
 
                     lock (this.engine.localVariables)
                     {
-                        count2 = this.engine.localVariables.Count;
+                        localCount = this.engine.localVariables.Count;
                     }
 
-                    return count1 + count2;
+                    return sharedCount + localCount;
                 }
             }
 
