@@ -639,8 +639,8 @@ namespace Quanotra.BatchTool
             this.watcher.NotifyFilter = System.IO.NotifyFilters.FileName | System.IO.NotifyFilters.DirectoryName
                 | System.IO.NotifyFilters.Size | System.IO.NotifyFilters.LastWrite;
 
-            this.watcher.Created += this.HandleWatcherChanged;
-            this.watcher.Changed += this.HandleWatcherCreated;
+            this.watcher.Created += this.HandleWatcherCreated;
+            this.watcher.Changed += this.HandleWatcherChanged;
             this.watcher.Deleted += this.HandleWatcherDeleted;
             this.watcher.Renamed += this.HandleWatcherRenamed;
             this.watcher.EnableRaisingEvents = true;
