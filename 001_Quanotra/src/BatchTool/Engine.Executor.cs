@@ -383,11 +383,11 @@ namespace Quanotra.BatchTool
 
 			public void CurrentDateTime(string date)
 			{
-				var d = DateTime.Now;
+				var now = DateTime.Now;
 				
-				GenerateDateTime (d);
+				GenerateDateTime (now);
 
-				this.engine.SetVariable (date, d.ToString ("yyyy-MM-dd HH:mm:ss"));
+				this.engine.SetVariable (date, now.ToString ("yyyy-MM-dd HH:mm:ss"));
 			}
 
 			public void CurrentDateTimeUTC()
