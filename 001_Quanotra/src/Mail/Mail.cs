@@ -464,11 +464,11 @@ namespace Quanotra.Mail
 				{
 					// One UTF-16 unit is enough because every listed character is a single code
 					// unit.
-					string a = item.Substring (0, 1);
-					string b = item.Substring (begin+2, end-begin-2);
+					string character = item.Substring (0, 1);
+					string entity = item.Substring (begin+2, end-begin-2);
 					// The key is the entity and the value is the character, so the Replace call
 					// converts entity to character.
-					yield return new KeyValuePair<string, string> (b, a);
+					yield return new KeyValuePair<string, string> (entity, character);
 				}
 			}
 		}
