@@ -116,23 +116,23 @@ namespace Quanotra.Mail
 				}
 
 				// 9 is the length of img src=".
-				int pos1 = pos + 9;
-				// If there is no closing quote, pos2 is -1 and Substring throws
+				int nameStart = pos + 9;
+				// If there is no closing quote, nameEnd is -1 and Substring throws
 				// ArgumentOutOfRangeException.
-				int pos2 = body.IndexOf ('"', pos1);
+				int nameEnd = body.IndexOf ('"', nameStart);
 
-				string name = body.Substring (pos1, pos2-pos1);
+				string name = body.Substring (nameStart, nameEnd-nameStart);
 				if (name.StartsWith ("cid:"))
 				{
-					pos = pos2 + 1;
+					pos = nameEnd + 1;
 					continue;
 				}
 				if (!name.StartsWith ("http"))
 				{
 					// Inserting "cid:" moves the closing quote 4 characters right. For example, a
 					// quote at 25 is now at 29, so the scan resumes after the right quote.
-					body = body.Substring (0, pos1) + "cid:" + body.Substring (pos1);
-					pos2 += "cid:".Length;
+					body = body.Substring (0, nameStart) + "cid:" + body.Substring (nameStart);
+					nameEnd += "cid:".Length;
 
 					// The extension is lowercased so .PNG matches, but .jpeg is not listed and
 					// throws.
@@ -156,7 +156,7 @@ namespace Quanotra.Mail
 					imageList.Add (new HtmlMailImage (name, name, mimeType));
 				}
 
-				pos = pos2 + 1;
+				pos = nameEnd + 1;
 			}
 
 			// Entity and tag rewriting runs after the src rewrite, on the final body.
