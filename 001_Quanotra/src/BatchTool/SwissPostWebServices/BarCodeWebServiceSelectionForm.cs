@@ -620,14 +620,14 @@ namespace Quanotra.BatchTool.SwissPostWebServices
 					{
 						Action action = () =>
 						{
-							// validForm is true when the result is missing or has errors. In that
+							// invalid is true when the result is missing or has errors. In that
 							// case OK stays disabled and the status turns red.
-							bool validForm = result == null || result.HasErrors();
-							string resultError = result == null ? "Aucun code spécifié" : validForm ? result.GetErrors().First().Message : "";
-							this.form.isCodeValid = !validForm;
+							bool invalid = result == null || result.HasErrors();
+							string resultError = result == null ? "Aucun code spécifié" : invalid ? result.GetErrors().First().Message : "";
+							this.form.isCodeValid = !invalid;
 							this.form.UpdateEnable();
-							this.form.textBoxStatus.Text = !validForm ? "Combinaison de prestations valide." : resultError.Replace("\n", "\n\n");
-							this.form.textBoxStatus.BackColor = validForm ? ColorRed : ColorGreen;
+							this.form.textBoxStatus.Text = !invalid ? "Combinaison de prestations valide." : resultError.Replace("\n", "\n\n");
+							this.form.textBoxStatus.BackColor = invalid ? ColorRed : ColorGreen;
 						};
 						// BeginInvoke does not wait for the UI thread, which may itself be waiting
 						// for this lock in OnFormClosed.
