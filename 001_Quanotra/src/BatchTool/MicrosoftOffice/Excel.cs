@@ -27,10 +27,10 @@ namespace Quanotra.BatchTool.MicrosoftOffice
 			CreateSpreadsheetDocument(outputDocumentPath);
 			try
 			{
-				using (DF.Packaging.SpreadsheetDocument hDocument = DF.Packaging.SpreadsheetDocument.Open(outputDocumentPath, true))
+				using (DF.Packaging.SpreadsheetDocument document = DF.Packaging.SpreadsheetDocument.Open(outputDocumentPath, true))
 				{
 					// Relies on the file just created holding exactly one worksheet.
-					DF.Spreadsheet.Worksheet worksheet = hDocument.WorkbookPart.WorksheetParts.First().Worksheet;
+					DF.Spreadsheet.Worksheet worksheet = document.WorkbookPart.WorksheetParts.First().Worksheet;
 					SheetData sheetData = CreateSheetData(tableData);
 
 					// Replaces the single placeholder row written on creation, so the table starts
@@ -250,11 +250,11 @@ namespace Quanotra.BatchTool.MicrosoftOffice
 						fileName = fileName.Substring(0, fileName.LastIndexOf('.'));
 					}
 					fileName = new string(fileName.Select(c => ":\\/?*[]".IndexOf(c) < 0 ? c : '_').Take(31).ToArray());
-					WorkbookPart workbookpart1 = excelDoc.AddWorkbookPart();
-					WorksheetPart worksheetPart1 = workbookpart1.AddNewPart<WorksheetPart>();
+					WorkbookPart workbookPart = excelDoc.AddWorkbookPart();
+					WorksheetPart worksheetPart = workbookPart.AddNewPart<WorksheetPart>();
 					// The sheet gets one row with one empty inline-string cell as a placeholder;
 					// FillSpreadsheetDocument replaces it.
-					worksheetPart1.Worksheet =
+					worksheetPart.Worksheet =
 						new Worksheet(
 							new SheetData(
 								new Row(
@@ -268,20 +268,20 @@ namespace Quanotra.BatchTool.MicrosoftOffice
 								)
 							)
 						);
-					worksheetPart1.Worksheet.Save();
+					worksheetPart.Worksheet.Save();
 
-					workbookpart1.Workbook =
+					workbookPart.Workbook =
 						new Workbook(
 							new Sheets(
 								new Sheet()
 								{
-									Id = workbookpart1.GetIdOfPart(worksheetPart1),
+									Id = workbookPart.GetIdOfPart(worksheetPart),
 									SheetId = 1,
 									Name = fileName
 								}
 							)
 						);
-					workbookpart1.Workbook.Save();
+					workbookPart.Workbook.Save();
 				}
 			}
 			catch (Exception ex)
