@@ -326,11 +326,11 @@ namespace Quanotra.BatchTool.MicrosoftOffice
                 }
             }
 
-            var buffer2 = System.Text.Encoding.UTF8.GetBytes(head + body + tail);
+            var newBuffer = System.Text.Encoding.UTF8.GetBytes(head + body + tail);
 
             // Saves the result
             zipfile.RemoveEntry(entryName);
-            zipfile.AddEntry(entryName, buffer2);
+            zipfile.AddEntry(entryName, newBuffer);
 
             zipfile.SaveFile(outputDocumentPath);
         }
