@@ -84,8 +84,7 @@ namespace Quanotra.BatchTool.MicrosoftOffice
         /// </summary>
         public static Run CloneRun(Run run)
         {
-            Run clone = CloneWithProperties(run);
-            return clone;
+            return CloneWithProperties(run);
         }
     }
 }
