@@ -316,9 +316,9 @@ namespace Quanotra.BatchTool.SwissPostWebServices
 		{
 			try
 			{
-				int oi = Int32.Parse (orderId);
-				int si = Int32.Parse (stampId);
-				this.order = this.service.PreviousOrder (oi, si);
+				int orderNumber = Int32.Parse (orderId);
+				int stampNumber = Int32.Parse (stampId);
+				this.order = this.service.PreviousOrder (orderNumber, stampNumber);
 			}
 			catch
 			{
