@@ -349,9 +349,9 @@ namespace Quanotra.BatchTool.MicrosoftOffice
 
                 using (var document = WordprocessingDocument.Open(outputDocumentPath, true))
                 {
-                    var documentPart = document.MainDocumentPart.Document;
-                    ReplaceContentControls(documentPart, replacements);
-                    documentPart.Save();
+                    var mainDocument = document.MainDocumentPart.Document;
+                    ReplaceContentControls(mainDocument, replacements);
+                    mainDocument.Save();
                 }
             }
             catch (System.Exception e)
@@ -440,18 +440,18 @@ namespace Quanotra.BatchTool.MicrosoftOffice
 
                 using (var document = WordprocessingDocument.Open(outputPath, true))
                 {
-                    var documentPart = document.MainDocumentPart.Document;
+                    var mainDocument = document.MainDocumentPart.Document;
                     // Each data row needs a layout name plus at least one value.
                     CheckAtLeastTwoColumns(tableValues);
 
-                    var tableTemplate = GetTableTemplateMultiColumn(documentPart, tableName);
+                    var tableTemplate = GetTableTemplateMultiColumn(mainDocument, tableName);
                     var table = GenerateTableMultiColumn(tableTemplate, tableValues);
 
                     //Replace the table template by the table
                     tableTemplate.InsertAfterSelf(table);
                     tableTemplate.Remove();
 
-                    documentPart.Save();
+                    mainDocument.Save();
                 }
             }
             catch (System.Exception e)
@@ -485,18 +485,18 @@ namespace Quanotra.BatchTool.MicrosoftOffice
             {
                 using (var document = WordprocessingDocument.Open(outputPath, true))
                 {
-                    var documentPart = document.MainDocumentPart.Document;
+                    var mainDocument = document.MainDocumentPart.Document;
 
                     CheckAtLeastTwoColumns(tableValues);
                     CheckSameNumberOfColumns(tableValues);
 
-                    var tableTemplate = GetTableTemplateSingleColumn(documentPart, tableName);
+                    var tableTemplate = GetTableTemplateSingleColumn(mainDocument, tableName);
                     var table = GenerateTableSingleColumn(tableTemplate, tableValues);
 
                     tableTemplate.InsertAfterSelf(table);
                     tableTemplate.Remove();
 
-                    documentPart.Save();
+                    mainDocument.Save();
                 }
             }
             catch (System.Exception e)
