@@ -11,8 +11,6 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
         
         private GenerateLabelResponseEnvelopeDataProvider providerField;
         
-        private System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-        
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
         public GenerateLabelResponseEnvelopeDataProvider Provider {
             get {
@@ -24,35 +22,10 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
             }
         }
         
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged {
-            add {
-                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler previousPropertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler combinedPropertyChanged;
-                propertyChanged = this.propertyChanged;
-                do {
-                    previousPropertyChanged = propertyChanged;
-                    combinedPropertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(previousPropertyChanged, value)));
-                    propertyChanged = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, combinedPropertyChanged, previousPropertyChanged);
-                }
-                while (((object)(propertyChanged) != (object)(previousPropertyChanged)));
-            }
-            remove {
-                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler previousPropertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler removedPropertyChanged;
-                propertyChanged = this.propertyChanged;
-                do {
-                    previousPropertyChanged = propertyChanged;
-                    removedPropertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(previousPropertyChanged, value)));
-                    propertyChanged = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, removedPropertyChanged, previousPropertyChanged);
-                }
-                while (((object)(propertyChanged) != (object)(previousPropertyChanged)));
-            }
-        }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         
         protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.propertyChanged;
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if ((propertyChanged != null)) {
                 propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
             }
@@ -68,8 +41,6 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
         
         private GenerateLabelResponseEnvelopeDataProviderSending sendingField;
         
-        private System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-        
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
         public GenerateLabelResponseEnvelopeDataProviderSending Sending {
             get {
@@ -81,35 +52,10 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
             }
         }
         
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged {
-            add {
-                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler previousPropertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler combinedPropertyChanged;
-                propertyChanged = this.propertyChanged;
-                do {
-                    previousPropertyChanged = propertyChanged;
-                    combinedPropertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(previousPropertyChanged, value)));
-                    propertyChanged = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, combinedPropertyChanged, previousPropertyChanged);
-                }
-                while (((object)(propertyChanged) != (object)(previousPropertyChanged)));
-            }
-            remove {
-                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler previousPropertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler removedPropertyChanged;
-                propertyChanged = this.propertyChanged;
-                do {
-                    previousPropertyChanged = propertyChanged;
-                    removedPropertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(previousPropertyChanged, value)));
-                    propertyChanged = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, removedPropertyChanged, previousPropertyChanged);
-                }
-                while (((object)(propertyChanged) != (object)(previousPropertyChanged)));
-            }
-        }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         
         protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.propertyChanged;
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if ((propertyChanged != null)) {
                 propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
             }
@@ -126,8 +72,6 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
         private string sendingIDField;
         
         private LabelResponseItem[] itemField;
-        
-        private System.ComponentModel.PropertyChangedEventHandler propertyChanged;
         
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
         public string SendingID {
@@ -151,35 +95,10 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
             }
         }
         
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged {
-            add {
-                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler previousPropertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler combinedPropertyChanged;
-                propertyChanged = this.propertyChanged;
-                do {
-                    previousPropertyChanged = propertyChanged;
-                    combinedPropertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(previousPropertyChanged, value)));
-                    propertyChanged = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, combinedPropertyChanged, previousPropertyChanged);
-                }
-                while (((object)(propertyChanged) != (object)(previousPropertyChanged)));
-            }
-            remove {
-                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler previousPropertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler removedPropertyChanged;
-                propertyChanged = this.propertyChanged;
-                do {
-                    previousPropertyChanged = propertyChanged;
-                    removedPropertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(previousPropertyChanged, value)));
-                    propertyChanged = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, removedPropertyChanged, previousPropertyChanged);
-                }
-                while (((object)(propertyChanged) != (object)(previousPropertyChanged)));
-            }
-        }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         
         protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.propertyChanged;
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if ((propertyChanged != null)) {
                 propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
             }
@@ -232,8 +151,6 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
 
         private GenerateSingleBarcodesEnvelope envelopeField;
         
-        private System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-        
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
         public Language Language {
             get {
@@ -256,35 +173,10 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
             }
         }
         
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged {
-            add {
-                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler previousPropertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler combinedPropertyChanged;
-                propertyChanged = this.propertyChanged;
-                do {
-                    previousPropertyChanged = propertyChanged;
-                    combinedPropertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(previousPropertyChanged, value)));
-                    propertyChanged = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, combinedPropertyChanged, previousPropertyChanged);
-                }
-                while (((object)(propertyChanged) != (object)(previousPropertyChanged)));
-            }
-            remove {
-                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler previousPropertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler removedPropertyChanged;
-                propertyChanged = this.propertyChanged;
-                do {
-                    previousPropertyChanged = propertyChanged;
-                    removedPropertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(previousPropertyChanged, value)));
-                    propertyChanged = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, removedPropertyChanged, previousPropertyChanged);
-                }
-                while (((object)(propertyChanged) != (object)(previousPropertyChanged)));
-            }
-        }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         
         protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.propertyChanged;
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if ((propertyChanged != null)) {
                 propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
             }
@@ -303,8 +195,6 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
         private SingleBarcodesFileInfos fileInfosField;
         
         private LabelData dataField;
-        
-        private System.ComponentModel.PropertyChangedEventHandler propertyChanged;
         
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
         public SingleBarcodesDefinition BarcodeDefinition {
@@ -339,35 +229,10 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
             }
         }
         
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged {
-            add {
-                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler previousPropertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler combinedPropertyChanged;
-                propertyChanged = this.propertyChanged;
-                do {
-                    previousPropertyChanged = propertyChanged;
-                    combinedPropertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(previousPropertyChanged, value)));
-                    propertyChanged = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, combinedPropertyChanged, previousPropertyChanged);
-                }
-                while (((object)(propertyChanged) != (object)(previousPropertyChanged)));
-            }
-            remove {
-                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler previousPropertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler removedPropertyChanged;
-                propertyChanged = this.propertyChanged;
-                do {
-                    previousPropertyChanged = propertyChanged;
-                    removedPropertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(previousPropertyChanged, value)));
-                    propertyChanged = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, removedPropertyChanged, previousPropertyChanged);
-                }
-                while (((object)(propertyChanged) != (object)(previousPropertyChanged)));
-            }
-        }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         
         protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.propertyChanged;
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if ((propertyChanged != null)) {
                 propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
             }
@@ -384,8 +249,6 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
         
         private GenerateSingleBarcodesResponseEnvelope envelopeField;
         
-        private System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-        
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
         public GenerateSingleBarcodesResponseEnvelope Envelope {
             get {
@@ -397,35 +260,10 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
             }
         }
         
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged {
-            add {
-                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler previousPropertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler combinedPropertyChanged;
-                propertyChanged = this.propertyChanged;
-                do {
-                    previousPropertyChanged = propertyChanged;
-                    combinedPropertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(previousPropertyChanged, value)));
-                    propertyChanged = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, combinedPropertyChanged, previousPropertyChanged);
-                }
-                while (((object)(propertyChanged) != (object)(previousPropertyChanged)));
-            }
-            remove {
-                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler previousPropertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler removedPropertyChanged;
-                propertyChanged = this.propertyChanged;
-                do {
-                    previousPropertyChanged = propertyChanged;
-                    removedPropertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(previousPropertyChanged, value)));
-                    propertyChanged = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, removedPropertyChanged, previousPropertyChanged);
-                }
-                while (((object)(propertyChanged) != (object)(previousPropertyChanged)));
-            }
-        }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         
         protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.propertyChanged;
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if ((propertyChanged != null)) {
                 propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
             }
@@ -442,8 +280,6 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
         private SingleBarcodesResponseDefinition barcodeDefinitionField;
         
         private GenerateSingleBarcodesResponseEnvelopeData dataField;
-        
-        private System.ComponentModel.PropertyChangedEventHandler propertyChanged;
         
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
         public SingleBarcodesResponseDefinition BarcodeDefinition {
@@ -467,35 +303,10 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
             }
         }
         
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged {
-            add {
-                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler previousPropertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler combinedPropertyChanged;
-                propertyChanged = this.propertyChanged;
-                do {
-                    previousPropertyChanged = propertyChanged;
-                    combinedPropertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(previousPropertyChanged, value)));
-                    propertyChanged = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, combinedPropertyChanged, previousPropertyChanged);
-                }
-                while (((object)(propertyChanged) != (object)(previousPropertyChanged)));
-            }
-            remove {
-                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler previousPropertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler removedPropertyChanged;
-                propertyChanged = this.propertyChanged;
-                do {
-                    previousPropertyChanged = propertyChanged;
-                    removedPropertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(previousPropertyChanged, value)));
-                    propertyChanged = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, removedPropertyChanged, previousPropertyChanged);
-                }
-                while (((object)(propertyChanged) != (object)(previousPropertyChanged)));
-            }
-        }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         
         protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.propertyChanged;
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if ((propertyChanged != null)) {
                 propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
             }
@@ -511,8 +322,6 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
         
         private GenerateSingleBarcodesResponseEnvelopeDataProvider providerField;
         
-        private System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-        
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
         public GenerateSingleBarcodesResponseEnvelopeDataProvider Provider {
             get {
@@ -524,35 +333,10 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
             }
         }
         
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged {
-            add {
-                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler previousPropertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler combinedPropertyChanged;
-                propertyChanged = this.propertyChanged;
-                do {
-                    previousPropertyChanged = propertyChanged;
-                    combinedPropertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(previousPropertyChanged, value)));
-                    propertyChanged = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, combinedPropertyChanged, previousPropertyChanged);
-                }
-                while (((object)(propertyChanged) != (object)(previousPropertyChanged)));
-            }
-            remove {
-                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler previousPropertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler removedPropertyChanged;
-                propertyChanged = this.propertyChanged;
-                do {
-                    previousPropertyChanged = propertyChanged;
-                    removedPropertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(previousPropertyChanged, value)));
-                    propertyChanged = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, removedPropertyChanged, previousPropertyChanged);
-                }
-                while (((object)(propertyChanged) != (object)(previousPropertyChanged)));
-            }
-        }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         
         protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.propertyChanged;
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if ((propertyChanged != null)) {
                 propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
             }
@@ -568,8 +352,6 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
         
         private GenerateSingleBarcodesResponseEnvelopeDataProviderSending sendingField;
         
-        private System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-        
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
         public GenerateSingleBarcodesResponseEnvelopeDataProviderSending Sending {
             get {
@@ -581,35 +363,10 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
             }
         }
         
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged {
-            add {
-                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler previousPropertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler combinedPropertyChanged;
-                propertyChanged = this.propertyChanged;
-                do {
-                    previousPropertyChanged = propertyChanged;
-                    combinedPropertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(previousPropertyChanged, value)));
-                    propertyChanged = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, combinedPropertyChanged, previousPropertyChanged);
-                }
-                while (((object)(propertyChanged) != (object)(previousPropertyChanged)));
-            }
-            remove {
-                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler previousPropertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler removedPropertyChanged;
-                propertyChanged = this.propertyChanged;
-                do {
-                    previousPropertyChanged = propertyChanged;
-                    removedPropertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(previousPropertyChanged, value)));
-                    propertyChanged = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, removedPropertyChanged, previousPropertyChanged);
-                }
-                while (((object)(propertyChanged) != (object)(previousPropertyChanged)));
-            }
-        }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         
         protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.propertyChanged;
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if ((propertyChanged != null)) {
                 propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
             }
@@ -626,8 +383,6 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
         private string sendingIDField;
         
         private SingleBarcodesResponseItem[] itemField;
-        
-        private System.ComponentModel.PropertyChangedEventHandler propertyChanged;
         
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
         public string SendingID {
@@ -651,35 +406,10 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
             }
         }
         
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged {
-            add {
-                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler previousPropertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler combinedPropertyChanged;
-                propertyChanged = this.propertyChanged;
-                do {
-                    previousPropertyChanged = propertyChanged;
-                    combinedPropertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(previousPropertyChanged, value)));
-                    propertyChanged = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, combinedPropertyChanged, previousPropertyChanged);
-                }
-                while (((object)(propertyChanged) != (object)(previousPropertyChanged)));
-            }
-            remove {
-                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler previousPropertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler removedPropertyChanged;
-                propertyChanged = this.propertyChanged;
-                do {
-                    previousPropertyChanged = propertyChanged;
-                    removedPropertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(previousPropertyChanged, value)));
-                    propertyChanged = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, removedPropertyChanged, previousPropertyChanged);
-                }
-                while (((object)(propertyChanged) != (object)(previousPropertyChanged)));
-            }
-        }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         
         protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.propertyChanged;
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if ((propertyChanged != null)) {
                 propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
             }
@@ -730,8 +460,6 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
         
         private Language itemField;
         
-        private System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-        
         [System.Xml.Serialization.XmlElementAttribute("Language", Order=0)]
         public Language Item {
             get {
@@ -743,35 +471,10 @@ namespace EvnoRix.WebServiceBarcode.Client.ServiceReference {
             }
         }
         
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged {
-            add {
-                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler previousPropertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler combinedPropertyChanged;
-                propertyChanged = this.propertyChanged;
-                do {
-                    previousPropertyChanged = propertyChanged;
-                    combinedPropertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(previousPropertyChanged, value)));
-                    propertyChanged = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, combinedPropertyChanged, previousPropertyChanged);
-                }
-                while (((object)(propertyChanged) != (object)(previousPropertyChanged)));
-            }
-            remove {
-                System.ComponentModel.PropertyChangedEventHandler propertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler previousPropertyChanged;
-                System.ComponentModel.PropertyChangedEventHandler removedPropertyChanged;
-                propertyChanged = this.propertyChanged;
-                do {
-                    previousPropertyChanged = propertyChanged;
-                    removedPropertyChanged = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(previousPropertyChanged, value)));
-                    propertyChanged = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, removedPropertyChanged, previousPropertyChanged);
-                }
-                while (((object)(propertyChanged) != (object)(previousPropertyChanged)));
-            }
-        }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         
         protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.propertyChanged;
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if ((propertyChanged != null)) {
                 propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
             }
