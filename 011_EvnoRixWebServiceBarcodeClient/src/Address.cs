@@ -18,10 +18,10 @@ namespace EvnoRix.WebServiceBarcode.Client
         {
             // True if Name1, ZIP and City are set, and Street or POBox; an empty address is
             // invalid.
-            return !string.IsNullOrEmpty(this.City) && !string.IsNullOrEmpty(this.Name1) && !string.IsNullOrEmpty(this.ZipCode) && IsNotPOBoxOrStreetSet();
+            return !string.IsNullOrEmpty(this.City) && !string.IsNullOrEmpty(this.Name1) && !string.IsNullOrEmpty(this.ZipCode) && IsPOBoxOrStreetSet();
         }
 
-        private bool IsNotPOBoxOrStreetSet()
+        private bool IsPOBoxOrStreetSet()
         {
             return !string.IsNullOrEmpty(this.POBox) || !string.IsNullOrEmpty(this.Street);
         }
