@@ -365,8 +365,8 @@ namespace EvnoRix.WebServiceBarcode.Client
             {
                 var item = new EvnoRix.WebServiceBarcode.Client.ServiceReference.ValidateCombinationItem();
                 item.ItemID  = labelRequest.ItemID;
-                List<String> server_codes = labelRequest.GetServiceCodes();
-                item.Attributes = server_codes.ToArray();
+                List<String> serviceCodes = labelRequest.GetServiceCodes();
+                item.Attributes = serviceCodes.ToArray();
                 item.Country = labelRequest.CountryIsoCode;
                 items.Add(item);
             }
@@ -914,9 +914,9 @@ namespace EvnoRix.WebServiceBarcode.Client
                 {
                     requestsMap.Add(request.ItemID, request);
                 }
-                catch (Exception g)
+                catch (Exception ex)
                 {
-                    throw new ArgumentException("Illegal non-unique itemID in BarcodeLabelRequest. More than one label request passed with same itemID='" + request.ItemID + "'.", g);
+                    throw new ArgumentException("Illegal non-unique itemID in BarcodeLabelRequest. More than one label request passed with same itemID='" + request.ItemID + "'.", ex);
                 }
             }
             return requestsMap;
@@ -935,9 +935,9 @@ namespace EvnoRix.WebServiceBarcode.Client
                 {
                     requestsMap.Add(request.ItemID, request);
                 }
-                catch (Exception g)
+                catch (Exception ex)
                 {
-                    throw new ArgumentException("Illegal non-unique itemID in SingleBarcodesRequest. More than one label request passed with same itemID='" + request.ItemID + "'.", g);
+                    throw new ArgumentException("Illegal non-unique itemID in SingleBarcodesRequest. More than one label request passed with same itemID='" + request.ItemID + "'.", ex);
                 }
             }
             return requestsMap;
@@ -1258,7 +1258,7 @@ namespace EvnoRix.WebServiceBarcode.Client
             }
 
             // notification
-            var notifictations = new EvnoRix.WebServiceBarcode.Client.ServiceReference.Notification[request.GetNotificationServices().Count];
+            var notifications = new EvnoRix.WebServiceBarcode.Client.ServiceReference.Notification[request.GetNotificationServices().Count];
             j = 0;
             foreach (var notification in request.GetNotificationServices())
             {
@@ -1286,9 +1286,9 @@ namespace EvnoRix.WebServiceBarcode.Client
                 sn.FreeText2 = notification.Freetext2;
                 sn.DynPic = notification.DynPic;
                 sn.NotificationDeliveryInstructions = notification.NotificationDeliveryInstructions;
-                notifictations[j++] = sn;
+                notifications[j++] = sn;
             }
-            item.Notification = notifictations;
+            item.Notification = notifications;
             return item;
         }
 
