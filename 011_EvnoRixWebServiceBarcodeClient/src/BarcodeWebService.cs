@@ -1239,7 +1239,7 @@ namespace EvnoRix.WebServiceBarcode.Client
                 // Formatted with "F" in the en-US culture, so the decimal separator is always a
                 // dot and two decimals are used whatever the thread culture is: 12.5 becomes
                 // "12.50".
-                cashOnDeliveryInfo.Value = request.CashOnDeliveryAmount.ToString("F", System.Globalization.CultureInfo.CreateSpecificCulture("en-US")); ;
+                cashOnDeliveryInfo.Value = request.CashOnDeliveryAmount.ToString("F", System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
                 additionalInfos.Add(cashOnDeliveryInfo);
             }
 
