@@ -95,16 +95,16 @@ namespace Quanotra.SwissPost.BarCodes
         /// </summary>
         public override string ToString()
         {
-            var clist = new List<string>();
+            var messages = new List<string>();
             if (HasErrors)
             {
-                clist.AddRange(ErrorMessages);
+                messages.AddRange(ErrorMessages);
             }
             if (HasWarnings)
             {
-                clist.AddRange(WarningMessages);
+                messages.AddRange(WarningMessages);
             }
-            return String.Join("\n", clist.ToArray());
+            return String.Join("\n", messages.ToArray());
         }
     }
 }
