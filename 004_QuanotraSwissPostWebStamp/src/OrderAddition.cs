@@ -19,9 +19,9 @@ namespace Quanotra.SwissPost.WebStamp
         /// Each entry is copied as it arrives, and MinItems and MaxItems are not checked against
         /// each other. The result is lazy.
         /// </summary>
-        public static IEnumerable<OrderAddition> FromServiceOrderAdditions(SwissPostWebStamp.wsws_order_addition[] order_additions)
+        public static IEnumerable<OrderAddition> FromServiceOrderAdditions(SwissPostWebStamp.wsws_order_addition[] orderAdditions)
         {
-            return order_additions.Select(o => new OrderAddition
+            return orderAdditions.Select(o => new OrderAddition
             {
                 Alias = o.alias,
                 Name = o.name,
