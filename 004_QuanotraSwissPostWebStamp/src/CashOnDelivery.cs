@@ -1,7 +1,7 @@
 namespace Quanotra.SwissPost.WebStamp
 {
     /// <summary>
-    /// The setters are private and nothing shown assigns them. Outside code only reads these
+    /// The setters are private and nothing here assigns them. Outside code only reads these
     /// values.
     /// </summary>
     public class CashOnDelivery
