@@ -272,12 +272,12 @@ namespace Quanotra.Vix
 				return machine;
 			}
 
-			var vixHandle = host.OpenVM (path, null);
+			var openJob = host.OpenVM (path, null);
 			object properties = null;
 
 			// Wait fills properties with an object array holding one entry per requested property.
 			// Index 0 is the job result handle, which here is the opened machine.
-			ulong result = vixHandle.Wait (new int[] { Constants.VIX_PROPERTY_JOB_RESULT_HANDLE }, ref properties);
+			ulong result = openJob.Wait (new int[] { Constants.VIX_PROPERTY_JOB_RESULT_HANDLE }, ref properties);
 
 			if (this.vixLib.ErrorIndicatesFailure (result)) {
 				throw new Exception ("Could not connect to specified Virtual Machine.\nError: " + this.vixLib.GetErrorText (result, null));				   
@@ -377,15 +377,15 @@ namespace Quanotra.Vix
 
 				// The order matters. Login needs VMware Tools running in the guest, and Tools need
 				// the machine powered on. Every credentialed operation repeats all three steps.
-				var powerOn = vixHandle.PowerOn (Constants.VIX_VMPOWEROP_LAUNCH_GUI, null, null);
-				this.wrapper.ProcessResult(@"Error powering on specified virtual machine!", powerOn.WaitWithoutResults());
+				var job = vixHandle.PowerOn (Constants.VIX_VMPOWEROP_LAUNCH_GUI, null, null);
+				this.wrapper.ProcessResult(@"Error powering on specified virtual machine!", job.WaitWithoutResults());
 
 				// This waits up to 300 seconds for Tools to start before the step fails.
-				powerOn = vixHandle.WaitForToolsInGuest (300, null);
-				this.wrapper.ProcessResult(@"Error waiting for tools in guest!", powerOn.WaitWithoutResults());
+				job = vixHandle.WaitForToolsInGuest (300, null);
+				this.wrapper.ProcessResult(@"Error waiting for tools in guest!", job.WaitWithoutResults());
 				
-				powerOn = vixHandle.LoginInGuest (username, password, 0, null);
-				this.wrapper.ProcessResult(@"Error logging into specified virtual machine!", powerOn.WaitWithoutResults());
+				job = vixHandle.LoginInGuest (username, password, 0, null);
+				this.wrapper.ProcessResult(@"Error logging into specified virtual machine!", job.WaitWithoutResults());
 
 				return vixHandle;
 			}
