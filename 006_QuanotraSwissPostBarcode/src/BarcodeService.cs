@@ -84,7 +84,7 @@ namespace Quanotra.SwissPost.Barcode
             Language language, string frankingLicence,
             SenderAddress customer, bool usePP = false)
         {
-            // The client is created with its second flag set to false; every later setting is
+            // The client is created without the default web proxy; every later setting is
             // applied to this single instance.
             this.wsbcClient = new BarcodeWebService(language, false);
             this.wsbcClient.UserName = username;
