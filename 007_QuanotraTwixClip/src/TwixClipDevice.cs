@@ -102,7 +102,7 @@ namespace Quanotra.TwixClip
 				// equal to the current state forgets it.
 				if (this.telephoneLineState != value)
 				{
-					if (this.telephoneLineStateX == value)
+					if (this.pendingTelephoneLineState == value)
 					{
 						var oldState = this.telephoneLineState;
 						var newState = value;
@@ -112,12 +112,12 @@ namespace Quanotra.TwixClip
 					}
 					else
 					{
-						this.telephoneLineStateX = value;
+						this.pendingTelephoneLineState = value;
 					}
 				}
 				else
 				{
-					this.telephoneLineStateX = value;
+					this.pendingTelephoneLineState = value;
 				}
 			}
 		}
@@ -135,7 +135,7 @@ namespace Quanotra.TwixClip
 				// toggle the hook state.
 				if (this.telephoneHookState != value)
 				{
-					if (this.telephoneHookStateX == value)
+					if (this.pendingTelephoneHookState == value)
 					{
 						var oldState = this.telephoneHookState;
 						var newState = value;
@@ -145,12 +145,12 @@ namespace Quanotra.TwixClip
 					}
 					else
 					{
-						this.telephoneHookStateX = value;
+						this.pendingTelephoneHookState = value;
 					}
 				}
 				else
 				{
-					this.telephoneHookStateX = value;
+					this.pendingTelephoneHookState = value;
 				}
 			}
 		}
@@ -507,10 +507,10 @@ namespace Quanotra.TwixClip
 		private bool									failed;
 
 		private TelephoneLineState						telephoneLineState;
-		private TelephoneLineState						telephoneLineStateX;
+		private TelephoneLineState						pendingTelephoneLineState;
 
 		private TelephoneHookState						telephoneHookState;
-		private TelephoneHookState						telephoneHookStateX;
+		private TelephoneHookState						pendingTelephoneHookState;
 
 		private int										lineLevel;
 
