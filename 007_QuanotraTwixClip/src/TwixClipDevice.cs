@@ -105,10 +105,8 @@ namespace Quanotra.TwixClip
 					if (this.pendingTelephoneLineState == value)
 					{
 						var oldState = this.telephoneLineState;
-						var newState = value;
 						this.telephoneLineState = value;
-						this.OnTelephoneLineStateChanged (oldState, newState);
-						;
+						this.OnTelephoneLineStateChanged (oldState, value);
 					}
 					else
 					{
@@ -138,10 +136,8 @@ namespace Quanotra.TwixClip
 					if (this.pendingTelephoneHookState == value)
 					{
 						var oldState = this.telephoneHookState;
-						var newState = value;
 						this.telephoneHookState = value;
-						this.OnTelephoneHookStateChanged (oldState, newState);
-						;
+						this.OnTelephoneHookStateChanged (oldState, value);
 					}
 					else
 					{
