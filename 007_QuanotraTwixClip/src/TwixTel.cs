@@ -247,7 +247,7 @@ namespace Quanotra.TwixClip
 			// Split
 			String area;
 			String phone;
-			Boolean specialNumber = TwixTel.NormalizePhoneNumber(number, out area, out phone);
+			TwixTel.NormalizePhoneNumber(number, out area, out phone);
 
 			// Evaluate
 			if (area.StartsWith("00"))
@@ -295,7 +295,7 @@ namespace Quanotra.TwixClip
 
 			String area;
 			String phone;
-			Boolean specialNumber = TwixTel.NormalizePhoneNumber(number, out area, out phone);
+			TwixTel.NormalizePhoneNumber(number, out area, out phone);
 			// Output has no spaces. For example, "044 123 45 67" becomes "+41441234567" and
 			// "0049301234" becomes "+49301234".
 			if (area.StartsWith("00"))
@@ -334,7 +334,7 @@ namespace Quanotra.TwixClip
 
 			String area;
 			String phone;
-			Boolean specialNumber = TwixTel.NormalizePhoneNumber(number, out area, out phone);
+			TwixTel.NormalizePhoneNumber(number, out area, out phone);
 			var result = new StringBuilder();
 			if (area.Length > 0)
 			{
