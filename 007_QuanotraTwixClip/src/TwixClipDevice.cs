@@ -174,9 +174,9 @@ namespace Quanotra.TwixClip
 			// The hardware version text sits at bytes 2 to 10 of the reply; any other version puts
 			// the device in the failed state and throws.
 			byte[] infoBuffer = this.ExecuteCommand ("mA", 'm');
-			string message = Encoding.ASCII.GetString (infoBuffer, 2, 9);
+			string version = Encoding.ASCII.GetString (infoBuffer, 2, 9);
 
-			if (message != "V211,V210")
+			if (version != "V211,V210")
 			{
 				this.failed = true;
 				throw new IOException ("Unsupported TwixClip hardware version");
