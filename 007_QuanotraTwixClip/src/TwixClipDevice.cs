@@ -102,22 +102,20 @@ namespace Quanotra.TwixClip
 				// equal to the current state forgets it.
 				if (this.telephoneLineState != value)
 				{
-					if (this.telephoneLineStateX == value)
+					if (this.pendingTelephoneLineState == value)
 					{
 						var oldState = this.telephoneLineState;
-						var newState = value;
 						this.telephoneLineState = value;
-						this.OnTelephoneLineStateChanged (oldState, newState);
-						;
+						this.OnTelephoneLineStateChanged (oldState, value);
 					}
 					else
 					{
-						this.telephoneLineStateX = value;
+						this.pendingTelephoneLineState = value;
 					}
 				}
 				else
 				{
-					this.telephoneLineStateX = value;
+					this.pendingTelephoneLineState = value;
 				}
 			}
 		}
@@ -135,22 +133,20 @@ namespace Quanotra.TwixClip
 				// toggle the hook state.
 				if (this.telephoneHookState != value)
 				{
-					if (this.telephoneHookStateX == value)
+					if (this.pendingTelephoneHookState == value)
 					{
 						var oldState = this.telephoneHookState;
-						var newState = value;
 						this.telephoneHookState = value;
-						this.OnTelephoneHookStateChanged (oldState, newState);
-						;
+						this.OnTelephoneHookStateChanged (oldState, value);
 					}
 					else
 					{
-						this.telephoneHookStateX = value;
+						this.pendingTelephoneHookState = value;
 					}
 				}
 				else
 				{
-					this.telephoneHookStateX = value;
+					this.pendingTelephoneHookState = value;
 				}
 			}
 		}
@@ -178,9 +174,9 @@ namespace Quanotra.TwixClip
 			// The hardware version text sits at bytes 2 to 10 of the reply; any other version puts
 			// the device in the failed state and throws.
 			byte[] infoBuffer = this.ExecuteCommand ("mA", 'm');
-			string message = Encoding.ASCII.GetString (infoBuffer, 2, 9);
+			string version = Encoding.ASCII.GetString (infoBuffer, 2, 9);
 
-			if (message != "V211,V210")
+			if (version != "V211,V210")
 			{
 				this.failed = true;
 				throw new IOException ("Unsupported TwixClip hardware version");
@@ -507,10 +503,10 @@ namespace Quanotra.TwixClip
 		private bool									failed;
 
 		private TelephoneLineState						telephoneLineState;
-		private TelephoneLineState						telephoneLineStateX;
+		private TelephoneLineState						pendingTelephoneLineState;
 
 		private TelephoneHookState						telephoneHookState;
-		private TelephoneHookState						telephoneHookStateX;
+		private TelephoneHookState						pendingTelephoneHookState;
 
 		private int										lineLevel;
 
