@@ -24,9 +24,8 @@ namespace Quanotra.Messaging
 				if (this.factory == null)
 				{
 					var endpointAddress = new EndpointAddress (this.Address);
-					var binding = this.Binding;
 
-					this.factory = new ChannelFactory<T> (binding, endpointAddress);
+					this.factory = new ChannelFactory<T> (this.Binding, endpointAddress);
 					
 					if (this.ClientCredential != null)
 					{

@@ -194,9 +194,8 @@ namespace Quanotra.Messaging
 		public string GetDataFilePath(Guid messageId)
 		{
 			var name = messageId.ToString ("N");
-			var path = System.IO.Path.Combine (this.path, name) + ".bin";
 
-			return path;
+			return System.IO.Path.Combine (this.path, name) + ".bin";
 		}
 
 		/// <summary>
