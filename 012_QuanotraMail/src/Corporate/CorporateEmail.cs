@@ -188,17 +188,17 @@ namespace Quanotra.Mail.Corporate
         public static bool ProcessImageElements(string body, List<HtmlMailImage> htmlImages)
         {
             //	Detecte les balises <img src="...">
-            int j = -1;
+            int index = -1;
 
             while (true)
             {
-                j = body.IndexOf("img src=\"", j + 1);
-                if (j < 0)
+                index = body.IndexOf("img src=\"", index + 1);
+                if (index < 0)
                     break;
 
-                int j1 = j + 9;
-                int j2 = body.IndexOf('"', j1);
-                string path = body.Substring(j1, j2 - j1);
+                int start = index + 9;
+                int end = body.IndexOf('"', start);
+                string path = body.Substring(start, end - start);
                 string extension = Path.GetExtension(path).ToLowerInvariant();
                 string mimeType = "";
 
@@ -215,7 +215,7 @@ namespace Quanotra.Mail.Corporate
 
                 htmlImages.Add(new HtmlMailImage(path, path, mimeType));
 
-                j = j2 + 1;
+                index = end + 1;
             }
 
             return true;
@@ -224,17 +224,17 @@ namespace Quanotra.Mail.Corporate
         public static bool ProcessUrlStyles(string body, List<HtmlMailImage> htmlImages)
         {
             //	Detecte les balises url('...')
-            var j = -1;
+            var index = -1;
 
             while (true)
             {
-                j = body.IndexOf("url('", j + 1);
-                if (j < 0)
+                index = body.IndexOf("url('", index + 1);
+                if (index < 0)
                     break;
 
-                int j1 = j + 5;
-                int j2 = body.IndexOf("')", j1);
-                string path = body.Substring(j1, j2 - j1);
+                int start = index + 5;
+                int end = body.IndexOf("')", start);
+                string path = body.Substring(start, end - start);
                 string extension = Path.GetExtension(path).ToLowerInvariant();
                 string mimeType = "";
 
@@ -263,7 +263,7 @@ namespace Quanotra.Mail.Corporate
 
                 htmlImages.Add(new HtmlMailImage(path, path, mimeType));
 
-                j = j2 + 1;
+                index = end + 1;
             }
 
             return true;
