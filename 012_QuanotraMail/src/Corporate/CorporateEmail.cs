@@ -138,10 +138,10 @@ namespace Quanotra.Mail.Corporate
 
                 foreach (var word in words)
                 {
-                    int l = word.Length;
-                    int r = word.IndexOf('\n') + 1;
+                    int wordLength = word.Length;
+                    int lineStart = word.IndexOf('\n') + 1;
 
-                    if (length+l > 77)
+                    if (length+wordLength > 77)
                     {
                         buffer.Append("\n");
                         length = 0;
@@ -150,12 +150,12 @@ namespace Quanotra.Mail.Corporate
                     if (length > 0)
                         buffer.Append(" ");
 
-                    if (r > 0)
+                    if (lineStart > 0)
                         length = 0;
 
                     buffer.Append(word);
 
-                    length += l - r;
+                    length += wordLength - lineStart;
                 }
 
                 inner = buffer.ToString();
