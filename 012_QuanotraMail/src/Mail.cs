@@ -273,9 +273,9 @@ namespace Quanotra.Mail
 
                 if (attachments != null)
                 {
-                    foreach (var t in attachments)
+                    foreach (var attachment in attachments)
                     {
-                        mail.AddFileAttachment(t.Path, t.Name, t.MimeType);
+                        mail.AddFileAttachment(attachment.Path, attachment.Name, attachment.MimeType);
                     }
                 }
 
@@ -322,9 +322,9 @@ namespace Quanotra.Mail
 
                 if (attachments != null)
                 {
-                    foreach (var t in attachments)
+                    foreach (var attachment in attachments)
                     {
-                        mail.AddFileAttachment(t.Path, t.Name, t.MimeType);
+                        mail.AddFileAttachment(attachment.Path, attachment.Name, attachment.MimeType);
                     }
                 }
 
